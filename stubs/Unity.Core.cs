@@ -73,6 +73,7 @@ namespace UnityEngine
 		internal bool active = true;
 		internal bool keepOnLoad;
 		internal bool isAsset;
+		internal bool destroying;
 		public string tag = "Untagged";
 		public int layer;
 
@@ -106,6 +107,7 @@ namespace UnityEngine
 			if (type == typeof(Transform) || type == typeof(RectTransform)) return transform;
 			var c = (Component)Activator.CreateInstance(type, true);
 			c.gameObject = this;
+			Engine.InitSerialized(c);
 			components.Add(c);
 			Engine.ComponentAdded(c);
 			return c;
@@ -158,7 +160,8 @@ namespace UnityEngine
 
 		internal override void DestroyNow()
 		{
-			if (destroyed) return;
+			if (destroyed || destroying) return;
+			destroying = true;
 			if (activeInHierarchy) Engine.ActivationChanged(this, false);
 			foreach (Transform ch in transform.children.ToArray()) ch.gameObject.DestroyNow();
 			foreach (var c in components.ToArray()) c.DestroyNow();
@@ -191,7 +194,7 @@ namespace UnityEngine
 				if (mb.awoken) Engine.Call(mb, "OnDestroy");
 				mb.coroutines.Clear();
 			}
-			if (this is Transform && !gameObject.destroyed) { gameObject.DestroyNow(); return; }
+			if (this is Transform && !gameObject.destroying) { gameObject.DestroyNow(); return; }
 			destroyed = true;
 			gameObject.components.Remove(this);
 		}
@@ -328,7 +331,8 @@ namespace UnityEngine
 			public float due, repeat = -1f;
 		}
 
-		internal static IEnumerable<GameObject> AllObjects()
+		/// <summary>Every live object, parents before children (host view of the scene).</summary>
+		public static IEnumerable<GameObject> AllObjects()
 		{
 			foreach (var r in roots.ToArray())
 				foreach (var go in Walk(r.transform)) yield return go;
@@ -376,6 +380,21 @@ namespace UnityEngine
 				Exceptions.Add(e);
 				Debug.LogError(e);
 			}
+		}
+
+		/// <summary>As Unity's serializer does, public (and [SerializeField]) string, array and
+		/// List fields of a script start empty rather than null.</summary>
+		internal static void InitSerialized(Component c)
+		{
+			if (!(c is MonoBehaviour)) return;
+			for (var t = c.GetType(); t != typeof(MonoBehaviour) && t != null; t = t.BaseType)
+				foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				{
+					if (!(f.IsPublic || f.IsDefined(typeof(SerializeField), false)) || f.GetValue(c) != null || f.IsInitOnly) continue;
+					if (f.FieldType == typeof(string)) f.SetValue(c, "");
+					else if (f.FieldType.IsArray && f.FieldType.GetElementType() != null) f.SetValue(c, Array.CreateInstance(f.FieldType.GetElementType(), 0));
+					else if (f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(c, Activator.CreateInstance(f.FieldType));
+				}
 		}
 
 		internal static void ComponentAdded(Component c)
