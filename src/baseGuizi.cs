@@ -130,6 +130,10 @@ public class baseGuizi : MonoBehaviour
 		{
 			NewEventInterface.AddOnEvent(closeBtn, returnBtnClose, "onClick");
 		}
+		if (passButton)
+		{
+			NewEventInterface.AddOnEvent(passButton, passButton_click, "onClick");
+		}
 
 		if (isCanClose)
 		{
@@ -151,10 +155,12 @@ public class baseGuizi : MonoBehaviour
 
 	/// <summary>
 	/// The skip button starts hidden every time the panel is enabled, and showPassBtn decides
-	/// whether it appears again.
+	/// whether it appears again. A mini-game panel (one with a xiaoGameIdKey) starts its skip
+	/// offer timer.
 	/// </summary>
 	public void initXiaoYouxiByOnEnable()
 	{
+		xiaoyouxiJiShi = xiaoGameIdKey != "";
 		if (passButton)
 		{
 			passButton.gameObject.SetActive(false);
@@ -713,6 +719,7 @@ public class baseGuizi : MonoBehaviour
 	/// </summary>
 	public void OtherCheck()
 	{
+		xiaoyouxiJiShi = false;
 		if (OverChangeHelpPage!=0)
 		{
 			helpPanel.changeCurPage(OverChangeHelpPage);

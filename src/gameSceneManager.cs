@@ -94,6 +94,7 @@ public class gameSceneManager : MonoBehaviour
 			// Empty entries in the stored inventory are skipped.
 			if ((string)list[i]!="")
 			{
+				itemList.Add((string)list[i]);
 				uiManager.instance.initAddItem((string)list[i]);
 			}
 		}
@@ -209,7 +210,7 @@ public class gameSceneManager : MonoBehaviour
 			print("请初始化uiManager！");
 			return;
 		}
-		itemList.Add(itemName);
+		// uiManager.GetItem ends in getItem(itemName), which adds the name to itemList.
 		uiManager.instance.GetItem(item, itemName, dontDestoryItemByLoad, useTimes);
 	}
 

@@ -57,10 +57,17 @@ public class shopPanel : MonoBehaviour
 
     }
     /// <summary>
-    /// Clicks arrive here but have no effect yet, so the close button does not close this panel.
+    /// The close button shrinks the panel and destroys it when the tween ends.
     /// </summary>
     public void onClick(GameObject go)
     {
+        if (go.transform == close_btn1)
+        {
+            root.DOScale(new Vector3(0, 0, 0), 0.3f).SetEase(Ease.InBack).OnKill(() =>
+            {
+                Destroy(gameObject);
+            });
+        }
     }
     void Update()
     {
