@@ -4,12 +4,12 @@ using UnityEngine.UI;
 
 /// <summary>
 /// Message box of GameManager.showMessageHaveCB: a title, a message and a button with its own
-/// label. The button closes the box and then runs the callback; the close button only closes it.
+/// label. The button closes the box and then runs the callback.
 /// </summary>
 public class messageBoxHaveCB : MonoBehaviour
 {
 	Text tatilText, messageText, btnText;
-	Transform ok_btn, close_btn;
+	Transform ok_btn;
 	Action callback;
 
 	void Awake()
@@ -18,9 +18,7 @@ public class messageBoxHaveCB : MonoBehaviour
 		messageText = transform.Find("root/message").GetComponent<Text>();
 		ok_btn = transform.Find("root/ok");
 		btnText = ok_btn.Find("Text").GetComponent<Text>();
-		close_btn = transform.Find("root/close");
 		NewEventInterface.AddOnEvent(ok_btn, onClick, "onClick");
-		NewEventInterface.AddOnEvent(close_btn, onClick, "onClick");
 	}
 
 	public void showMessage(string tatil, string message, string btnText_, Action cb)
@@ -38,7 +36,7 @@ public class messageBoxHaveCB : MonoBehaviour
 		// The callback runs once, even if the button is pressed again before the object is gone.
 		Action cb = callback;
 		callback = null;
-		if (tr == ok_btn && cb != null)
+		if (cb != null)
 		{
 			cb();
 		}
