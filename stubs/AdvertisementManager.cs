@@ -8,6 +8,10 @@ namespace Ads {
 
 		public int interstitialCount;
 
+		static AdvertisementManager() {
+			Engine.ResetHooks += () => instance = null;
+		}
+
 		public static AdvertisementManager Instance {
 			get {
 				if(instance == null) {

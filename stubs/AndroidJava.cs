@@ -1,7 +1,8 @@
 // Stand-in for Unity's bridge to the phone's Java side (UnityEngine.AndroidJavaClass / AndroidJavaObject):
-// there is no phone here. Every call is recorded in AndroidJavaObject.calls as "class.method(args)" and
-// answered with nothing: the default value, except that an object answer is a stand-in object of the class
-// called, whose own calls are recorded the same way. Nothing ever calls back, so no purchase comes back paid.
+// there is no phone here. Every call is recorded in AndroidJavaObject.calls (cleared by Engine.Reset) as
+// "class.method(args)" and answered with nothing: the default value, except that an object answer is a stand-in
+// object of the class called, whose own calls are recorded the same way. Nothing ever calls back, so no purchase
+// comes back paid.
 using System.Collections.Generic;
 
 namespace UnityEngine {
@@ -9,6 +10,10 @@ namespace UnityEngine {
 		public static List<string> calls = new List<string>();
 
 		protected string className;
+
+		static AndroidJavaObject() {
+			Engine.ResetHooks += calls.Clear;
+		}
 
 		internal AndroidJavaObject(string className) {
 			this.className = className;

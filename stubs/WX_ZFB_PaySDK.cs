@@ -17,6 +17,10 @@ public class WX_ZFB_PayManager {
 	public string successMethod { get; private set; }
 	public string failMethod { get; private set; }
 
+	static WX_ZFB_PayManager() {
+		Engine.ResetHooks += () => instance = null;
+	}
+
 	public static WX_ZFB_PayManager GetInstance() {
 		if(instance == null) {
 			instance = new WX_ZFB_PayManager();
