@@ -196,7 +196,7 @@ namespace UnityEngine
 			}
 			if (this is Transform && !gameObject.destroying) { gameObject.DestroyNow(); return; }
 			destroyed = true;
-			gameObject.components.Remove(this);
+			if (!(this is Transform)) gameObject.components.Remove(this);
 		}
 	}
 
