@@ -16,8 +16,9 @@ namespace UnityEngine
 
 		public static bool operator ==(Object a, Object b)
 		{
-			bool an = ReferenceEquals(a, null) || a.destroyed, bn = ReferenceEquals(b, null) || b.destroyed;
-			if (an || bn) return an && bn;
+			// As in Unity: a destroyed object equals null, but two objects are equal only if they are one.
+			if (ReferenceEquals(a, null)) return ReferenceEquals(b, null) || b.destroyed;
+			if (ReferenceEquals(b, null)) return a.destroyed;
 			return ReferenceEquals(a, b);
 		}
 		public static bool operator !=(Object a, Object b) { return !(a == b); }
