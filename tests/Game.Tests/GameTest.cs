@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -18,7 +19,7 @@ public abstract class GameTest : IDisposable
 	protected GameTest()
 	{
 		Console.SetOut(output);
-		Engine.Reset();
+		NewProcess();
 		Resources.ClearFolders();
 		Host.Configure("English", dataFolder, new[] { Path.Combine(AppContext.BaseDirectory, "Data") }, "http://127.0.0.1:9");
 		GameManager.cur_level = 1;
@@ -30,8 +31,18 @@ public abstract class GameTest : IDisposable
 	/// <summary>The game started again on the same data folder: every object gone, saves reloaded.</summary>
 	protected void Restart()
 	{
-		Engine.Reset();
+		NewProcess();
 		Application.persistentDataPath = dataFolder;
+	}
+
+	/// <summary>What a new process starts without: objects, tasks and the static tables the game fills.</summary>
+	static void NewProcess()
+	{
+		Engine.Reset();
+		((System.Collections.IDictionary)typeof(mTask).GetField("tasks", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
+		PayManager.productPrice.Clear();
+		PayManager.productBoby.Clear();
+		PayManager.GoldS.Clear();
 	}
 
 	/// <summary>Starts the game scene of the given level, as the home screen's start does.</summary>
