@@ -72,7 +72,8 @@ namespace UnityEngine
 
 	/// <summary>
 	/// Reads a prefab layout: one object a line, "path [-] [Type [field=value ...]] ...", the root
-	/// as ".". The objects made are assets: they run no scripts until instantiated.
+	/// as ".". The objects made are assets: they run no scripts until instantiated. An array or list
+	/// value is split on '|' when it holds one (elements that hold commas), else on ','.
 	/// </summary>
 	static class PrefabLayout
 	{
@@ -162,7 +163,7 @@ namespace UnityEngine
 			Type elem = ft.IsArray ? ft.GetElementType() : ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>) ? ft.GetGenericArguments()[0] : null;
 			if (elem != null)
 			{
-				var items = value.Length == 0 ? new string[0] : value.Split(',');
+				var items = value.Length == 0 ? new string[0] : value.Split(value.IndexOf('|') >= 0 ? '|' : ',');
 				var list = (IList)Activator.CreateInstance(typeof(List<>).MakeGenericType(elem));
 				foreach (var it in items) list.Add(Convert(elem, it, objects, file));
 				if (!ft.IsArray) return list;
