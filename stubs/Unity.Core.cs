@@ -314,7 +314,7 @@ namespace UnityEngine
 	/// The frame driver (not Unity API): the host calls Tick to run one frame. It advances Time,
 	/// then runs Start, FixedUpdate, Update, coroutines, invokes, tweens and end-of-frame destroys.
 	/// </summary>
-	public static class Engine
+	public static partial class Engine
 	{
 		internal static readonly List<GameObject> roots = new List<GameObject>();
 		internal static readonly List<Object> pendingDestroys = new List<Object>();
@@ -517,13 +517,14 @@ namespace UnityEngine
 		public static event Action ResetHooks;
 
 		/// <summary>A pointer click: reaches the click handlers of the object, or of the first parent
-		/// that has one, and its Button's onClick.</summary>
+		/// that has one, and its Button's onClick; an object with a collider gets the mouse messages.</summary>
 		public static bool Click(GameObject go)
 		{
+			bool mouse = MouseClick(go);
 			for (var t = go.transform; t != null; t = t.parent)
 			{
 				var g = t.gameObject;
-				if (!g.activeInHierarchy) return false;
+				if (!g.activeInHierarchy) return mouse;
 				var handlers = g.components.OfType<EventSystems.IPointerClickHandler>().Where(h => ((Behaviour)(object)h).isActiveAndEnabled).ToList();
 				var button = g.GetComponent<UI.Button>();
 				if (handlers.Count == 0 && (button == null || !button.isActiveAndEnabled)) continue;
@@ -532,7 +533,7 @@ namespace UnityEngine
 				if (button != null && button.isActiveAndEnabled && button.interactable) button.onClick.Invoke();
 				return true;
 			}
-			return false;
+			return mouse;
 		}
 
 		/// <summary>Typing into an InputField: sets the text and ends the edit.</summary>
