@@ -168,11 +168,7 @@ public class PanelManager : MonoBehaviour
 	/// </summary>
 	public void closeWaiting()
 	{
-		if (GameManager.waitingPanel != null)
-		{
-			Destroy(GameManager.waitingPanel);
-			GameManager.waitingPanel = null;
-		}
+		GameManager.GetInstance().closeWaiting_();
 	}
 
 	void closePanel(GameObject panel, bool dele)

@@ -6,7 +6,7 @@ using UnityEngine;
 /// Reads the text tables of the talk, choice and tip panels (Data/TalkInfo, Data/SeleInfo,
 /// Data/TipInfo), in the same Excel XML shape as readItemData: sheet "Sheet1", a header row, then
 /// rows of ID, 中文, English, 日本語. Rows that share an ID are returned in table order. The
-/// table is read again on each call, so it is never out of date.
+/// table is read again on each call, so it is never out of date. readTipData reads its table here too.
 /// </summary>
 public static class readTextData
 {
@@ -17,44 +17,12 @@ public static class readTextData
 	public static List<string> getLines(string table, int id)
 	{
 		List<string> lines = new List<string>();
-		TextAsset ta = Resources.Load(table) as TextAsset;
-		if (ta == null)
+		foreach (string[] row in getRows(table))
 		{
-			MonoBehaviour.print("没有找到表格--" + table);
-			return lines;
-		}
-		XmlDocument xmlDoc = new XmlDocument();
-		xmlDoc.XmlResolver = null;
-		xmlDoc.LoadXml(ta.text);
-
-		XmlNodeList nodeList = null;
-		foreach (XmlNode item in xmlDoc.LastChild.ChildNodes)
-		{
-			if (item.Attributes != null && item.Attributes.Count > 0 && item.Attributes[0].Value == "Sheet1")
-			{
-				nodeList = item.FirstChild.ChildNodes;
-			}
-		}
-		if (nodeList == null)
-		{
-			return lines;
-		}
-		int col = GetColumn();
-		int rowPos = 0;
-		foreach (XmlNode row in nodeList)
-		{
-			if (row.Name != "Row")
+			if (cell(row, 0) != id + "")
 				continue;
-			rowPos++;
-			// The first row is the header.
-			if (rowPos == 1 || GetCell(row, 0) != id + "")
-				continue;
-			string text = GetCell(row, col);
-			if (text == "")
-			{
-				text = GetCell(row, 2);
-			}
-			lines.Add(text);
+			string text = cell(row, 1 + languageIndex());
+			lines.Add(text == "" ? cell(row, 2) : text);
 		}
 		if (lines.Count == 0)
 		{
@@ -63,26 +31,59 @@ public static class readTextData
 		return lines;
 	}
 
-	static string GetCell(XmlNode row, int index)
+	/// <summary>
+	/// The rows of sheet "Sheet1" after the header, as the texts of their cells.
+	/// </summary>
+	public static List<string[]> getRows(string table)
 	{
-		if (index >= row.ChildNodes.Count)
-			return "";
-		return row.ChildNodes[index].InnerText.Trim();
+		List<string[]> rows = new List<string[]>();
+		TextAsset ta = Resources.Load(table) as TextAsset;
+		if (ta == null)
+		{
+			MonoBehaviour.print("没有找到表格--" + table);
+			return rows;
+		}
+		XmlDocument xmlDoc = new XmlDocument();
+		xmlDoc.XmlResolver = null;
+		xmlDoc.LoadXml(ta.text);
+		foreach (XmlNode item in xmlDoc.LastChild.ChildNodes)
+		{
+			if (item.Attributes == null || item.Attributes.Count == 0 || item.Attributes[0].Value != "Sheet1")
+				continue;
+			foreach (XmlNode row in item.FirstChild.ChildNodes)
+			{
+				if (row.Name != "Row")
+					continue;
+				string[] cells = new string[row.ChildNodes.Count];
+				for (int i = 0; i < cells.Length; i++)
+					cells[i] = row.ChildNodes[i].InnerText.Trim();
+				rows.Add(cells);
+			}
+		}
+		// The first row is the header.
+		if (rows.Count > 0)
+			rows.RemoveAt(0);
+		return rows;
 	}
 
-	//中文 1，日本語 3，其他语言 English 2
-	static int GetColumn()
+	public static string cell(string[] row, int index)
+	{
+		return index < row.Length ? row[index] : "";
+	}
+
+	//中文 0，English 1，日本語 2 among a table's three language columns
+	public static int languageIndex()
 	{
 		switch (Application.systemLanguage)
 		{
 			case SystemLanguage.ChineseSimplified:
 			case SystemLanguage.ChineseTraditional:
 			case SystemLanguage.Chinese:
-				return 1;
+				return 0;
 			case SystemLanguage.Japanese:
-				return 3;
-			default:
 				return 2;
+			default:
+				return 1;
 		}
 	}
 }
