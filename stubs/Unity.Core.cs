@@ -506,7 +506,8 @@ namespace UnityEngine
 		/// <summary>Destroys every object and resets time, invokes, tweens and PlayerPrefs (tests).</summary>
 		public static void Reset()
 		{
-			foreach (var r in roots.ToArray()) r.DestroyNow();
+			// OnDestroy may make objects (a singleton asked for again): they go too.
+			for (int i = 0; i < 10 && roots.Count > 0; i++) foreach (var r in roots.ToArray()) r.DestroyNow();
 			roots.Clear(); pendingDestroys.Clear(); pendingStarts.Clear(); invokes.Clear(); Exceptions.Clear();
 			Application.pendingScene = null;
 			Time.time = 0f; Time.frameCount = 0; Time.timeScale = 1f;
@@ -593,12 +594,25 @@ namespace UnityEngine
 
 		static void CopyFields(Component from, Component to, Dictionary<object, object> map)
 		{
+			// A game script's copy gets only the fields Unity serializes; the others keep the values
+			// its constructor gave them (a Dictionary or ArrayList starts anew, not shared).
+			bool script = from.GetType().Assembly != typeof(Object).Assembly;
 			for (var t = from.GetType(); t != null && t != typeof(Component); t = t.BaseType)
 				foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
 					if (t == typeof(MonoBehaviour) || t == typeof(Behaviour) && f.Name != "_enabled") continue;
+					if (script && t.Assembly != typeof(Object).Assembly && !(((f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && !f.IsNotSerialized && Serialized(f.FieldType)))) continue;
 					f.SetValue(to, CopyValue(f.GetValue(from), f.FieldType, map));
 				}
+		}
+
+		static bool Serialized(Type t)
+		{
+			if (t.IsPrimitive || t.IsEnum || t == typeof(string) || typeof(Object).IsAssignableFrom(t) || typeof(Events.UnityEventBase).IsAssignableFrom(t)) return true;
+			if (t.IsArray) return t.GetArrayRank() == 1 && Serialized(t.GetElementType());
+			if (t.IsGenericType) return t.GetGenericTypeDefinition() == typeof(List<>) && Serialized(t.GetGenericArguments()[0]);
+			if (typeof(Delegate).IsAssignableFrom(t) || typeof(IEnumerable).IsAssignableFrom(t)) return false;
+			return t.IsValueType || t.IsSerializable;
 		}
 
 		static object CopyValue(object v, Type type, Dictionary<object, object> map)
