@@ -7,8 +7,8 @@ using UnityEngine;
 namespace SQLiter
 {
 	/// <summary>
-	/// The game's SQLite store, a file under Application.persistentDataPath. A connection is opened
-	/// for each call, so a change of persistentDataPath takes effect on the next call. Two tables:
+	/// The game's SQLite store, a file under Application.persistentDataPath. The connection follows
+	/// a change of persistentDataPath on the next call. Two tables:
 	/// KeyValue (row key, level, scene, text) for puzzle states and Inventory (item, level, uses
 	/// left) for the item bar, kept in the order the items were got.
 	/// </summary>
@@ -27,20 +27,32 @@ namespace SQLiter
 			}
 		}
 
+		SqliteConnection connection;
+		string connectionPath;
+
 		/// <summary>
-		/// Opens the database of the current data folder, making the folder and tables when they
-		/// are missing. Pooling is off so no handle outlives the call.
+		/// The database of the current data folder, opened (with its folder and tables made when
+		/// they are missing) on first use and again whenever the data folder changes.
 		/// </summary>
 		SqliteConnection Open()
 		{
 			string dir = Application.persistentDataPath;
-			Directory.CreateDirectory(dir);
 			string path = Path.Combine(dir, DB_FILE);
-			SqliteConnection con = new SqliteConnection(new SqliteConnectionStringBuilder { DataSource = path, Pooling = false }.ToString());
-			con.Open();
-			Execute(con, "CREATE TABLE IF NOT EXISTS KeyValue (RowKey TEXT PRIMARY KEY, Level INTEGER, Scene INTEGER, Text TEXT)");
-			Execute(con, "CREATE TABLE IF NOT EXISTS Inventory (Id INTEGER PRIMARY KEY AUTOINCREMENT, Item TEXT UNIQUE, Level INTEGER, UseTimes INTEGER)");
-			return con;
+			if (connection != null && connectionPath == path && File.Exists(path))
+			{
+				return connection;
+			}
+			if (connection != null)
+			{
+				connection.Dispose();
+			}
+			Directory.CreateDirectory(dir);
+			connection = new SqliteConnection(new SqliteConnectionStringBuilder { DataSource = path, Pooling = false }.ToString());
+			connectionPath = path;
+			connection.Open();
+			Execute(connection, "CREATE TABLE IF NOT EXISTS KeyValue (RowKey TEXT PRIMARY KEY, Level INTEGER, Scene INTEGER, Text TEXT)");
+			Execute(connection, "CREATE TABLE IF NOT EXISTS Inventory (Id INTEGER PRIMARY KEY AUTOINCREMENT, Item TEXT UNIQUE, Level INTEGER, UseTimes INTEGER)");
+			return connection;
 		}
 
 		static int Execute(SqliteConnection con, string sql, params object[] values)
@@ -79,10 +91,8 @@ namespace SQLiter
 		/// </summary>
 		public void AddData(string rowKey, int level, int scene, string text)
 		{
-			using (SqliteConnection con = Open())
-			{
-				Execute(con, "INSERT OR REPLACE INTO KeyValue (RowKey, Level, Scene, Text) VALUES ($p0, $p1, $p2, $p3)", rowKey, level, scene, text);
-			}
+			SqliteConnection con = Open();
+			Execute(con, "INSERT OR REPLACE INTO KeyValue (RowKey, Level, Scene, Text) VALUES ($p0, $p1, $p2, $p3)", rowKey, level, scene, text);
 		}
 
 		/// <summary>
@@ -90,13 +100,11 @@ namespace SQLiter
 		/// </summary>
 		public string GetValue(string rowKey)
 		{
-			using (SqliteConnection con = Open())
-			{
-				object v = Scalar(con, "SELECT Text FROM KeyValue WHERE RowKey = $p0", rowKey);
-				if (v == null || v is DBNull)
-					return "-1";
-				return (string)v;
-			}
+			SqliteConnection con = Open();
+			object v = Scalar(con, "SELECT Text FROM KeyValue WHERE RowKey = $p0", rowKey);
+			if (v == null || v is DBNull)
+				return "-1";
+			return (string)v;
 		}
 		#endregion
 
@@ -107,10 +115,8 @@ namespace SQLiter
 		/// </summary>
 		public void Add_inventoryItem(string itemName, int level, int useTimes)
 		{
-			using (SqliteConnection con = Open())
-			{
-				Execute(con, "INSERT INTO Inventory (Item, Level, UseTimes) VALUES ($p0, $p1, $p2) ON CONFLICT(Item) DO UPDATE SET UseTimes = UseTimes + excluded.UseTimes", itemName, level, useTimes);
-			}
+			SqliteConnection con = Open();
+			Execute(con, "INSERT INTO Inventory (Item, Level, UseTimes) VALUES ($p0, $p1, $p2) ON CONFLICT(Item) DO UPDATE SET UseTimes = UseTimes + excluded.UseTimes", itemName, level, useTimes);
 		}
 
 		/// <summary>
@@ -119,7 +125,7 @@ namespace SQLiter
 		public ArrayList GetAllInventory()
 		{
 			ArrayList list = new ArrayList();
-			using (SqliteConnection con = Open())
+			SqliteConnection con = Open();
 			using (SqliteCommand cmd = Command(con, "SELECT Item FROM Inventory ORDER BY Id", new object[0]))
 			using (SqliteDataReader reader = cmd.ExecuteReader())
 			{
@@ -134,13 +140,11 @@ namespace SQLiter
 		/// </summary>
 		public int GetItemCount(string itemName)
 		{
-			using (SqliteConnection con = Open())
-			{
-				object v = Scalar(con, "SELECT UseTimes FROM Inventory WHERE Item = $p0", itemName);
-				if (v == null || v is DBNull)
-					return 0;
-				return Convert.ToInt32(v);
-			}
+			SqliteConnection con = Open();
+			object v = Scalar(con, "SELECT UseTimes FROM Inventory WHERE Item = $p0", itemName);
+			if (v == null || v is DBNull)
+				return 0;
+			return Convert.ToInt32(v);
 		}
 
 		/// <summary>
@@ -148,13 +152,11 @@ namespace SQLiter
 		/// </summary>
 		public bool UseItem(string itemName)
 		{
-			using (SqliteConnection con = Open())
-			{
-				if (Execute(con, "UPDATE Inventory SET UseTimes = UseTimes - 1 WHERE Item = $p0", itemName) == 0)
-					return false;
-				Execute(con, "DELETE FROM Inventory WHERE Item = $p0 AND UseTimes <= 0", itemName);
-				return true;
-			}
+			SqliteConnection con = Open();
+			if (Execute(con, "UPDATE Inventory SET UseTimes = UseTimes - 1 WHERE Item = $p0", itemName) == 0)
+				return false;
+			Execute(con, "DELETE FROM Inventory WHERE Item = $p0 AND UseTimes <= 0", itemName);
+			return true;
 		}
 		#endregion
 
@@ -164,20 +166,16 @@ namespace SQLiter
 		/// </summary>
 		public void DeleteAllTableInfo(int level)
 		{
-			using (SqliteConnection con = Open())
-			{
-				Execute(con, "DELETE FROM KeyValue WHERE Level = $p0", level);
-				Execute(con, "DELETE FROM Inventory WHERE Level = $p0", level);
-			}
+			SqliteConnection con = Open();
+			Execute(con, "DELETE FROM KeyValue WHERE Level = $p0", level);
+			Execute(con, "DELETE FROM Inventory WHERE Level = $p0", level);
 		}
 
 		public void DeleteAll()
 		{
-			using (SqliteConnection con = Open())
-			{
-				Execute(con, "DELETE FROM KeyValue");
-				Execute(con, "DELETE FROM Inventory");
-			}
+			SqliteConnection con = Open();
+			Execute(con, "DELETE FROM KeyValue");
+			Execute(con, "DELETE FROM Inventory");
 		}
 		#endregion
 	}

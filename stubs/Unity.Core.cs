@@ -359,9 +359,12 @@ namespace UnityEngine
 			return null;
 		}
 
+		static readonly Dictionary<(Type, string), MethodInfo> messages = new Dictionary<(Type, string), MethodInfo>();
+
 		internal static void Call(MonoBehaviour mb, string method)
 		{
-			var m = FindMethod(mb.GetType(), method, null);
+			if (!messages.TryGetValue((mb.GetType(), method), out var m))
+				messages[(mb.GetType(), method)] = m = FindMethod(mb.GetType(), method, null);
 			if (m == null || m.GetParameters().Length != 0) return;
 			Safe(() =>
 			{

@@ -134,14 +134,19 @@ namespace UnityEngine
 			return objects[path] = go;
 		}
 
+		static readonly Dictionary<string, Type> known = new Dictionary<string, Type>();
+
 		static Type FindType(string name, string file)
 		{
+			if (known.TryGetValue(name, out var hit)) return hit;
+			var stubs = typeof(Component).Assembly;
 			foreach (var asm in AppDomain.CurrentDomain.GetAssemblies())
 			{
+				if (asm != stubs && !asm.GetReferencedAssemblies().Any(n => n.Name == stubs.GetName().Name)) continue;
 				Type[] types;
 				try { types = asm.GetTypes(); } catch (ReflectionTypeLoadException e) { types = e.Types.Where(x => x != null).ToArray(); }
 				var t = types.FirstOrDefault(x => (x.Name == name || x.FullName == name) && typeof(Component).IsAssignableFrom(x));
-				if (t != null) return t;
+				if (t != null) return known[name] = t;
 			}
 			throw new InvalidDataException(file + ": no component type " + name);
 		}
