@@ -579,9 +579,9 @@ public class uiManager : MonoBehaviour {
     /// </summary>
     public void initItemRoot(int item_count)
     {
-        for (int i = 0; i < itemRoot.childCount; i++)//原道具提前删除
+        while (itemRoot.childCount > 0)//原道具提前删除
         {
-            Destroy(itemRoot.GetChild(0).gameObject);
+            DestroyImmediate(itemRoot.GetChild(0).gameObject);
         }
         int num = 0;
         if (item_count < 7)//设置背包长度
@@ -619,6 +619,8 @@ public class uiManager : MonoBehaviour {
     void intItemList()
     {
         List<string> Inventory = gameSceneManager.instance.itemList;
+        itemListName = new ArrayList(Inventory);
+        itemCount = Inventory.Count;
         initItemRoot(Inventory.Count);
         for (int i = 0; i < Inventory.Count; i++)
         {

@@ -141,6 +141,7 @@ public class SceneInventoryTests : GameTest
 		Scene.composeItem("g11_key", "g11_rope", "g11_hook");
 		Assert.Equal("g11_key,g11_rope", Save());
 		Assert.Equal(new[] { "g11_hook" }, Scene.itemList);
+		Assert.Equal("g11_hook", Bar());
 	}
 
 	[Fact]
@@ -152,6 +153,9 @@ public class SceneInventoryTests : GameTest
 		StartLevel(11);
 		Scene.composeItem("g11_key", "g11_rope", "g11_hook");
 		Assert.Equal(new[] { "g11_coin", "g11_hook" }, Scene.itemList);
+		Assert.Equal("g11_coin,g11_hook", Bar());
+		Scene.useItem("g11_coin");
+		Assert.Equal("g11_hook", Bar());
 	}
 
 	[Fact]
