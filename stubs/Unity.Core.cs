@@ -506,7 +506,9 @@ namespace UnityEngine
 		/// <summary>Destroys every object and resets time, invokes, tweens and PlayerPrefs (tests).</summary>
 		public static void Reset()
 		{
-			foreach (var r in roots.ToArray()) r.DestroyNow();
+			// Objects made by OnDestroy handlers while tearing down (a singleton asked for again) go too.
+			for (int pass = 0; pass < 10 && roots.Count > 0; pass++)
+				foreach (var r in roots.ToArray()) r.DestroyNow();
 			roots.Clear(); pendingDestroys.Clear(); pendingStarts.Clear(); invokes.Clear(); Exceptions.Clear();
 			Application.pendingScene = null;
 			Time.time = 0f; Time.frameCount = 0; Time.timeScale = 1f;
