@@ -43,6 +43,8 @@ public abstract class GameTest : IDisposable
 		PayManager.productPrice.Clear();
 		PayManager.productBoby.Clear();
 		PayManager.GoldS.Clear();
+		foreach (var f in new[] { "cur_page", "maxPag" })
+			typeof(helpPanel).GetField(f, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 0);
 	}
 
 	/// <summary>Starts the game scene of the given level, as the home screen's start does.</summary>

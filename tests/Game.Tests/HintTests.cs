@@ -11,11 +11,9 @@ public class HintTests : GameTest
 
 	public HintTests() { NewHelpProcess(); }
 
-	/// <summary>helpPanel's statics as a new process has them; level 14's page count (the game sets only level 1's).</summary>
+	/// <summary>Level 14's page count (the game sets only level 1's).</summary>
 	internal static void NewHelpProcess()
 	{
-		foreach (var f in new[] { "cur_page", "maxPag" })
-			typeof(helpPanel).GetField(f, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 0);
 		GameManager.GetInstance().HelpMaxPage = 3;
 	}
 
