@@ -533,8 +533,8 @@ namespace UnityEngine
 				var button = g.GetComponent<UI.Button>();
 				if (handlers.Count == 0 && (button == null || !button.isActiveAndEnabled)) continue;
 				var data = new EventSystems.PointerEventData { pointerPress = g, pointerEnter = go };
-				foreach (var h in handlers) h.OnPointerClick(data);
-				if (button != null && button.isActiveAndEnabled && button.interactable) button.onClick.Invoke();
+				foreach (var h in handlers) Safe(() => h.OnPointerClick(data));
+				if (button != null && button.isActiveAndEnabled && button.interactable) Safe(button.onClick.Invoke);
 				return true;
 			}
 			return mouse;

@@ -69,8 +69,10 @@ public abstract class GameTest : IDisposable
 
 	public void Dispose()
 	{
+		var thrown = Engine.Exceptions.ToArray();
 		Engine.Reset();
 		Console.SetOut(console);
 		try { Directory.Delete(dataFolder, true); } catch (IOException) { }
+		Assert.True(thrown.Length == 0, "the game threw: " + string.Join("\n", (object[])thrown));
 	}
 }
