@@ -69,6 +69,7 @@ public class CloseUpPuzzleTests : GameTest
 		return path;
 	}
 
+	// Job 13 (move_fk); the cell markers get the positions a designer gives them, which layouts cannot hold.
 	[Fact]
 	public void SlidingTilesShuffleSolvablyMoveOnlyBesideTheGapAndOpenWhenSolved()
 	{
@@ -95,6 +96,7 @@ public class CloseUpPuzzleTests : GameTest
 		Assert.Empty(Engine.Exceptions);
 	}
 
+	// Job 14 (change_color_g5) through hot spot btn_2.
 	[Fact]
 	public void ToggleGridFlipsThePressedCellAndOpensOnTheExactPattern()
 	{
@@ -113,6 +115,7 @@ public class CloseUpPuzzleTests : GameTest
 		Assert.Empty(Engine.Exceptions);
 	}
 
+	// Job 14 rules: the second answer, g1_ lamps, g1_btnClickGame bars (clamped 0..6, restart, reset on reopening).
 	[Fact]
 	public void SecondAnswerLampsAndBarsFollowTheirPressRulesAndRestart()
 	{
@@ -124,8 +127,11 @@ public class CloseUpPuzzleTests : GameTest
 		Click(P(2) + "/return");
 		Click(Scene + "/btn_3");
 		string l = P(3) + "/lamps/";
-		Click(l + "btn2");
-		Assert.Equal("2,3", Lit(l + "root"));
+		foreach (var (b, lit) in new[] { ("btn1", "1"), ("btn2", "2,3"), ("btn4", "3,4"), ("btn3", "3,5"), ("btn5", "2,5") })
+		{
+			Click(l + b);
+			Assert.Equal(lit, Lit(l + "root"));
+		}
 		Click(l + "reStartBtn");
 		Assert.Equal("", Lit(l + "root"));
 		foreach (var b in new[] { "btn4", "btn5", "btn2" }) Click(l + b);
@@ -151,6 +157,7 @@ public class CloseUpPuzzleTests : GameTest
 		Assert.Empty(Engine.Exceptions);
 	}
 
+	// Job 15 (putItem_op_xwj) with items given by uiManager.GetItem and selected in the bar.
 	[Fact]
 	public void SelectedItemsArePlacedSavedAndUsedUpAndAllPlacedOpens()
 	{
@@ -177,6 +184,7 @@ public class CloseUpPuzzleTests : GameTest
 		Assert.Empty(Engine.Exceptions);
 	}
 
+	// Job 15 rules: a wrong item is refused; g1_fanshu places once then opens; g1_initpage4 shows the placed page.
 	[Fact]
 	public void WrongItemIsRefusedAndASlotPlacedOnceOpensOnTheNextTapAndStaysAfterRestart()
 	{
@@ -216,6 +224,7 @@ public class CloseUpPuzzleTests : GameTest
 		Assert.Empty(Engine.Exceptions);
 	}
 
+	// Job 16 (canOpen_closeGuiziRoot) through hot spot btn_6.
 	[Fact]
 	public void DoorOpensAndClosesWithItsStateSavedAcrossARestart()
 	{
@@ -240,6 +249,7 @@ public class CloseUpPuzzleTests : GameTest
 		Assert.Empty(Engine.Exceptions);
 	}
 
+	// Job 16 rules: open_guizi and its check, OverScene, colorChange, loadScene, showFristPanel.
 	[Fact]
 	public void LockWaitsForItsCheckAutoStepsOpenOnEnableAndAfterTheFadeAndThePassageMovesOn()
 	{
@@ -273,10 +283,14 @@ public class CloseUpPuzzleTests : GameTest
 		Assert.Empty(Engine.Exceptions);
 	}
 
+	// Job 17 (seleAction through GameManager.showSele, table Data/SeleInfo 1301) and OpenHeidOBJ.
 	[Fact]
 	public void ChosenAnswerOpensItsObjectAndSavesItsKeyWhichShowsTheClue()
 	{
 		StartLevel(13);
+		Click(Scene + "/btn_14");
+		Assert.False(Shown(P(14) + "/clue/item"));
+		Click(P(14) + "/return");
 		Click(Scene + "/btn_13");
 		const string sele = Root + "selePanel(Clone)/root/";
 		Assert.Equal("Who took the key?", TextAt(sele + "question"));
@@ -294,14 +308,16 @@ public class CloseUpPuzzleTests : GameTest
 		Assert.Empty(Engine.Exceptions);
 	}
 
+	// Job 17 rules: showIcon, showXiongShou, randomChange, randomShowTip, s7_guizi5_returnTalk.
 	[Fact]
 	public void EvidenceFollowsSavedStepsEventsAndVariantsAndLeavingTheTalkShowsTheNextHotSpot()
 	{
+		PlayerPrefs.SetInt("rundom_numb", 2);
 		StartLevel(13);
 		Click(Scene + "/btn_14");
 		string e = P(14) + "/";
-		Assert.Equal("", Lit(e + "clue") + Lit(e + "icon") + Lit(e + "suspect"));
-		Assert.Equal(PlayerPrefs.GetInt("rundom_numb") + "", Lit(e + "variant"));
+		Assert.Equal("", Lit(e + "icon") + Lit(e + "suspect"));
+		Assert.Equal("2", Lit(e + "variant"));
 		Assert.Single(Lit(e + "tip").Split(','), s => s != "");
 		SQLManager.GetInstance().SaveOverGuiZi(13, 27, 2, 1);
 		GameManager.GetInstance().setEventIsOk("p1_5_指纹");
