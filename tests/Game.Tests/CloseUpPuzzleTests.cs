@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 13-17 on test level 13 (Data/game13/scene): tiles, grids, item slots, cabinets and auto steps, choices and evidence.</summary>
+/// <summary>Jobs 13-17 on test level 13 (TestResources/game13/scene): tiles, grids, item slots, cabinets and auto steps, choices and evidence.</summary>
 public class CloseUpPuzzleTests : GameTest
 {
 	const string Root = "Canvas_scene/PanelRoot/";

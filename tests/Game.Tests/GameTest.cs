@@ -21,7 +21,7 @@ public abstract class GameTest : IDisposable
 		Console.SetOut(output);
 		NewProcess();
 		Resources.ClearFolders();
-		Host.Configure("English", dataFolder, new[] { Path.Combine(AppContext.BaseDirectory, "Data") }, "http://127.0.0.1:9");
+		Host.Configure("English", dataFolder, new[] { Path.Combine(AppContext.BaseDirectory, "TestResources") }, "http://127.0.0.1:9");
 		GameManager.cur_level = 1;
 		GameManager.cur_scene = 1;
 		GameManager.AHOW_IN_AD = false;
@@ -43,6 +43,9 @@ public abstract class GameTest : IDisposable
 		PayManager.productPrice.Clear();
 		PayManager.productBoby.Clear();
 		PayManager.GoldS.Clear();
+		readItemData.langhuageDire.Clear();
+		otherInfo.langhuageDire.Clear();
+		GameTIshi.langhuageDire.Clear();
 		foreach (var f in new[] { "cur_page", "maxPag" })
 			typeof(helpPanel).GetField(f, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 0);
 	}

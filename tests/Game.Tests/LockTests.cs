@@ -1,4 +1,4 @@
-// Cabinet close-ups of test level 12 (Data/game12): completion steps, skip button, and the code, wheel, keypad, picture and ordered-press locks.
+// Cabinet close-ups of test level 12 (TestResources/game12): completion steps, skip button, and the code, wheel, keypad, picture and ordered-press locks.
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;

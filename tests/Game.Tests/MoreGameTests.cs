@@ -18,7 +18,7 @@ public class MoreGameTests : GameTest
 		{
 			var games = Directory.CreateDirectory(Path.Combine(dir, "android_google_1")).FullName;
 			File.WriteAllText(Path.Combine(games, "config.txt"), "http://games.example/a|101|9001\r\nhttp://games.example/self|102|625\r\nno fields\r\n");
-			File.WriteAllBytes(Path.Combine(games, "101.PNG"), File.ReadAllBytes(Path.Combine(AppContext.BaseDirectory, "Data/help/14/1.png")));
+			File.WriteAllBytes(Path.Combine(games, "101.PNG"), File.ReadAllBytes(Path.Combine(AppContext.BaseDirectory, "TestResources/help/14/1.png")));
 			var probe = new TcpListener(IPAddress.Loopback, 0);
 			probe.Start();
 			int port = ((IPEndPoint)probe.LocalEndpoint).Port;

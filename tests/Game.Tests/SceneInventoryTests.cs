@@ -108,10 +108,10 @@ public class SceneInventoryTests : GameTest
 		Assert.Equal("g11_coin", Bar());
 		Give("g11_key", "g11_rope");
 		Click(Hud + "/beibao");
-		// Test row for the item text table (readItemData fills it from Data/itemPro, which has no rows).
-		readItemData.langhuageDire["g11_coin"] = new[] { "旧硬币", "An old coin", "古い硬貨" };
-		try { Click(Slots + "/g11_coin"); }
-		finally { readItemData.langhuageDire.Remove("g11_coin"); }
+		// The item table is read by the home scene's table object, as on a launch.
+		new GameObject("tables").AddComponent<readItemData>();
+		Engine.Tick();
+		Click(Slots + "/g11_coin");
 		Assert.Equal("An old coin", TextAt("Canvas_ui/Root/itemText"));
 		Click(Slots + "/g11_key");
 		Assert.Equal("g11_key", Scene.GetSelectOBJ().name);

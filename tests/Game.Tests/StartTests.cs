@@ -11,7 +11,7 @@ public class StartTests : IDisposable
 	static string Play(string data, string input)
 	{
 		var exe = Path.Combine(AppContext.BaseDirectory, "EscapeGame.dll");
-		var info = new ProcessStartInfo("dotnet", "\"" + exe + "\" --lang=English --data=\"" + data + "\" --res=\"" + Path.Combine(AppContext.BaseDirectory, "Data", "start") + "\" --server=http://127.0.0.1:9")
+		var info = new ProcessStartInfo("dotnet", "\"" + exe + "\" --lang=English --data=\"" + data + "\" --res=\"" + Path.Combine(AppContext.BaseDirectory, "TestResources", "start") + "\" --server=http://127.0.0.1:9")
 		{ RedirectStandardInput = true, RedirectStandardOutput = true, UseShellExecute = false };
 		using (var p = Process.Start(info))
 		{
