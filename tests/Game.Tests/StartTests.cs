@@ -28,11 +28,14 @@ public class StartTests : IDisposable
 	{
 		string first = Play(data, "click Canvas_scene/home/root/start_btn\nwait 2\nshow\nclick " + Scene + "/btn_1\n" +
 			"click Canvas_scene/PanelRoot/s27_guizi1(Clone)/lock/1\nclick Canvas_scene/PanelRoot/s27_guizi1(Clone)/lock/2\n" +
-			"click Canvas_scene/PanelRoot/s27_guizi1(Clone)/lock/2\nquit\n");
+			"click Canvas_scene/PanelRoot/s27_guizi1(Clone)/lock/2\nclick Canvas_ui/Root/uiPanel/mask/root/Button_home\nwait 2\nshow\nquit\n");
 		Assert.Contains("      start_btn", first);
 		Assert.Contains("Text \"X20\"", first);
 		Assert.Contains("Text \"5\"", first);
 		Assert.DoesNotContain("nothing to click", first);
+		string back = first.Substring(first.LastIndexOf("Canvas_scene"));
+		Assert.Contains("  home", back);
+		Assert.DoesNotContain("PanelRoot", back);
 
 		string second = Play(data, "click Canvas_scene/home/root/start_btn\nwait 2\nclick Canvas_scene/PanelRoot/s27_guizi1(Clone)/return\nshow\nquit\n");
 		Assert.DoesNotContain("nothing to click", second);
