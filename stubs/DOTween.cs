@@ -127,10 +127,6 @@ namespace DG.Tweening
 		{
 			return Make(tr, () => tr.localPosition.y, v => tr.localPosition = new Vector3(tr.localPosition.x, v, tr.localPosition.z), end, duration, (a, b, p) => a + (b - a) * p);
 		}
-		public static Tweener DOMove(this Transform tr, Vector3 end, float duration, bool snapping = false)
-		{
-			return Make(tr, () => tr.position, v => tr.position = v, end, duration, Vector3.LerpUnclamped);
-		}
 		public static Tweener DOScale(this Transform tr, Vector3 end, float duration) { return Make(tr, () => tr.localScale, v => tr.localScale = v, end, duration, Vector3.LerpUnclamped); }
 		public static Tweener DOScale(this Transform tr, float end, float duration) { return tr.DOScale(new Vector3(end, end, end), duration); }
 		public static Tweener DOLocalRotate(this Transform tr, Vector3 end, float duration, RotateMode mode = RotateMode.Fast)
@@ -152,10 +148,6 @@ namespace DG.Tweening
 		{
 			return Make(r, () => r.color.a, v => r.color = new Color(r.color.r, r.color.g, r.color.b, v), end, duration, (a, b, p) => a + (b - a) * p);
 		}
-		public static Tweener DOColor(this Graphic g, Color end, float duration)
-		{
-			return Make(g, () => g.color, v => g.color = v, end, duration, (a, b, p) => new Color(a.r + (b.r - a.r) * p, a.g + (b.g - a.g) * p, a.b + (b.b - a.b) * p, a.a + (b.a - a.a) * p));
-		}
 		/// <summary>Types the text in, from what the Text already shows.</summary>
 		public static Tweener DOText(this Text t, string end, float duration, bool richTextEnabled = true, ScrambleMode scrambleMode = ScrambleMode.None, string scrambleChars = null)
 		{
@@ -166,11 +158,9 @@ namespace DG.Tweening
 	/// <summary>The inspector-made tween component: plays its move backwards to where it started.</summary>
 	public class DOTweenAnimation : MonoBehaviour
 	{
-		public Vector3 endValueV3;
 		public float duration = 0.3f;
 		Vector3 from;
 		void Awake() { from = transform.localPosition; }
 		public void DOPlayBackwards() { transform.DOLocalMove(from, duration); }
-		public void DOPlayForward() { transform.DOLocalMove(endValueV3, duration); }
 	}
 }

@@ -59,13 +59,6 @@ namespace UnityEngine
 			t.position = position; t.rotation = rotation;
 			return c;
 		}
-
-		public static T FindObjectOfType<T>() where T : Object
-		{
-			foreach (var go in Engine.AllObjects())
-				if (go.activeInHierarchy) { var c = go.GetComponent<T>(); if (c != null) return c; }
-			return null;
-		}
 	}
 
 	public partial class GameObject : Object
@@ -75,8 +68,6 @@ namespace UnityEngine
 		internal bool keepOnLoad;
 		internal bool isAsset;
 		internal bool destroying;
-		public string tag = "Untagged";
-		public int layer;
 
 		public GameObject() : this("New Game Object") { }
 		public GameObject(string name)
@@ -122,14 +113,6 @@ namespace UnityEngine
 		}
 		public Component GetComponent(string type) { return components.FirstOrDefault(c => !c.destroyed && c.GetType().Name == type); }
 		public T[] GetComponents<T>() { return components.Where(c => !c.destroyed).OfType<T>().ToArray(); }
-		public T GetComponentInChildren<T>()
-		{
-			if (!activeInHierarchy) return default(T);
-			var own = GetComponent<T>();
-			if (own != null && !own.Equals(null)) return own;
-			foreach (Transform ch in transform) { var r = ch.gameObject.GetComponentInChildren<T>(); if (r != null && !r.Equals(null)) return r; }
-			return default(T);
-		}
 
 		/// <summary>Active objects only; "a/b/c" is a path from an object named a.</summary>
 		public static GameObject Find(string name)
@@ -179,10 +162,8 @@ namespace UnityEngine
 		public GameObject gameObject { get; internal set; }
 		public Transform transform { get { return gameObject.transform; } }
 		public new string name { get { return gameObject.name; } set { gameObject.name = value; } }
-		public string tag { get { return gameObject.tag; } }
 		public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
 		public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
-		public T GetComponentInChildren<T>() { return gameObject.GetComponentInChildren<T>(); }
 		public T[] GetComponents<T>() { return gameObject.GetComponents<T>(); }
 		public void SendMessage(string methodName, object value = null) { gameObject.SendMessage(methodName, value); }
 
@@ -252,7 +233,6 @@ namespace UnityEngine
 		}
 		public void CancelInvoke() { Engine.invokes.RemoveAll(i => i.owner == (object)this); }
 		public void CancelInvoke(string methodName) { Engine.invokes.RemoveAll(i => i.owner == (object)this && i.method == methodName); }
-		public bool IsInvoking(string methodName) { return Engine.invokes.Any(i => i.owner == (object)this && i.method == methodName); }
 	}
 
 	public class YieldInstruction { }
@@ -261,8 +241,6 @@ namespace UnityEngine
 		internal float seconds;
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
-	public class WaitForEndOfFrame : YieldInstruction { }
-	public class WaitForFixedUpdate : YieldInstruction { }
 
 	public sealed class Coroutine : YieldInstruction
 	{
@@ -307,8 +285,6 @@ namespace UnityEngine
 	[AttributeUsage(AttributeTargets.Field | AttributeTargets.Property)] public class TooltipAttribute : Attribute { public TooltipAttribute(string tooltip) { } }
 	[AttributeUsage(AttributeTargets.Field, AllowMultiple = true)] public class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
 	[AttributeUsage(AttributeTargets.Field)] public class SerializeField : Attribute { }
-	[AttributeUsage(AttributeTargets.Field)] public class HideInInspector : Attribute { }
-	[AttributeUsage(AttributeTargets.Field)] public class RangeAttribute : Attribute { public RangeAttribute(float min, float max) { } }
 
 	/// <summary>
 	/// The frame driver (not Unity API): the host calls Tick to run one frame. It advances Time,
@@ -578,7 +554,7 @@ namespace UnityEngine
 
 		static GameObject CopyTree(Transform s, Dictionary<object, object> map)
 		{
-			var g = new GameObject(s.gameObject.name) { active = s.gameObject.active, tag = s.gameObject.tag, layer = s.gameObject.layer };
+			var g = new GameObject(s.gameObject.name) { active = s.gameObject.active };
 			map[s.gameObject] = g;
 			map[s] = g.transform;
 			var t = (RectTransform)g.transform;
@@ -606,7 +582,7 @@ namespace UnityEngine
 				{
 					if (t == typeof(MonoBehaviour) || t == typeof(Behaviour) && f.Name != "_enabled") continue;
 					if (script && t.Assembly != typeof(Object).Assembly && !(((f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && !f.IsNotSerialized && Serialized(f.FieldType)))) continue;
-					f.SetValue(to, CopyValue(f.GetValue(from), f.FieldType, map));
+					f.SetValue(to, CopyValue(f.GetValue(from), map));
 				}
 		}
 
@@ -619,7 +595,7 @@ namespace UnityEngine
 			return t.IsValueType || t.IsSerializable;
 		}
 
-		static object CopyValue(object v, Type type, Dictionary<object, object> map)
+		static object CopyValue(object v, Dictionary<object, object> map)
 		{
 			if (v == null) return null;
 			if (v is Delegate) return null;
@@ -628,13 +604,13 @@ namespace UnityEngine
 			if (v is Array arr)
 			{
 				var na = Array.CreateInstance(arr.GetType().GetElementType(), arr.Length);
-				for (int i = 0; i < arr.Length; i++) na.SetValue(CopyValue(arr.GetValue(i), null, map), i);
+				for (int i = 0; i < arr.Length; i++) na.SetValue(CopyValue(arr.GetValue(i), map), i);
 				return na;
 			}
 			if (v is IList list && v.GetType().IsGenericType)
 			{
 				var nl = (IList)Activator.CreateInstance(v.GetType());
-				foreach (var e in list) nl.Add(CopyValue(e, null, map));
+				foreach (var e in list) nl.Add(CopyValue(e, map));
 				return nl;
 			}
 			return v;

@@ -12,7 +12,6 @@ namespace UnityEngine
 	{
 		public bool isDone { get; internal set; }
 		public float progress { get { return isDone ? 1f : 0f; } }
-		public bool allowSceneActivation = true;
 	}
 
 	public static class Application
@@ -27,7 +26,6 @@ namespace UnityEngine
 		public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
 		public static int targetFrameRate { get; set; } = -1;
 		public static string version { get; set; } = "1.0";
-		public static bool isQuitting { get; private set; }
 		public static string loadedLevelName { get; private set; } = "";
 
 		/// <summary>The folder for saved data; changing it reloads PlayerPrefs from there.</summary>
@@ -41,7 +39,7 @@ namespace UnityEngine
 		public static Action<string> sceneLoader;
 
 		public static void OpenURL(string url) { Console.WriteLine("OpenURL: " + url); }
-		public static void Quit() { isQuitting = true; Console.WriteLine("Application.Quit"); }
+		public static void Quit() { Console.WriteLine("Application.Quit"); }
 
 		/// <summary>At the end of the frame the scene's objects are destroyed, except those kept
 		/// with DontDestroyOnLoad, and the host is asked to build the named scene.</summary>
@@ -51,7 +49,6 @@ namespace UnityEngine
 			loadedLevelName = name;
 			return loadingOp = new AsyncOperation();
 		}
-		public static void LoadLevel(string name) { LoadLevelAsync(name); }
 	}
 
 	/// <summary>Kept in a JSON file under Application.persistentDataPath, written on each change.</summary>
@@ -94,7 +91,6 @@ namespace UnityEngine
 	{
 		static readonly JsonSerializerOptions options = new JsonSerializerOptions { IncludeFields = true };
 		public static T FromJson<T>(string json) { return JsonSerializer.Deserialize<T>(json, options); }
-		public static string ToJson(object obj) { return JsonSerializer.Serialize(obj, obj.GetType(), options); }
 	}
 
 	/// <summary>A real HTTP GET, waited for with yield return.</summary>
@@ -132,7 +128,6 @@ namespace UnityEngine.SceneManagement
 {
 	public static class SceneManager
 	{
-		public static void LoadScene(string name) { Application.LoadLevelAsync(name); }
 		public static AsyncOperation LoadSceneAsync(string name) { return Application.LoadLevelAsync(name); }
 	}
 }

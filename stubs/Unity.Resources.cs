@@ -66,8 +66,6 @@ namespace UnityEngine
 			if (result != null) { result.name = Path.GetFileName(path); cache[key] = result; }
 			return result;
 		}
-
-		public static void UnloadUnusedAssets() { }
 	}
 
 	/// <summary>

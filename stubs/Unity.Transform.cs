@@ -73,7 +73,6 @@ namespace UnityEngine
 			}
 			return t;
 		}
-		public Transform FindChild(string path) { return Find(path); }
 
 		public int GetSiblingIndex() { return _parent == null ? 0 : _parent.children.IndexOf(this); }
 		public void SetSiblingIndex(int index)
@@ -83,8 +82,6 @@ namespace UnityEngine
 			_parent.children.Insert(System.Math.Min(index, _parent.children.Count), this);
 		}
 		public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
-		public void SetAsFirstSibling() { SetSiblingIndex(0); }
-		public bool IsChildOf(Transform p) { for (var t = this; t != null; t = t._parent) if (t == p) return true; return false; }
 	}
 
 	public partial class RectTransform : Transform

@@ -15,7 +15,6 @@ namespace UnityEngine.Events
 	{
 		readonly List<UnityAction> calls = new List<UnityAction>();
 		public void AddListener(UnityAction call) { calls.Add(call); }
-		public void RemoveListener(UnityAction call) { calls.Remove(call); }
 		public void RemoveAllListeners() { calls.Clear(); }
 		public void Invoke() { foreach (var c in calls.ToArray()) c(); }
 	}
@@ -24,7 +23,6 @@ namespace UnityEngine.Events
 	{
 		readonly List<UnityAction<T0>> calls = new List<UnityAction<T0>>();
 		public void AddListener(UnityAction<T0> call) { calls.Add(call); }
-		public void RemoveListener(UnityAction<T0> call) { calls.Remove(call); }
 		public void RemoveAllListeners() { calls.Clear(); }
 		public void Invoke(T0 arg) { foreach (var c in calls.ToArray()) c(arg); }
 	}
@@ -40,8 +38,6 @@ namespace UnityEngine.EventSystems
 	}
 	public interface IEventSystemHandler { }
 	public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData eventData); }
-	public interface IPointerDownHandler : IEventSystemHandler { void OnPointerDown(PointerEventData eventData); }
-	public interface IPointerUpHandler : IEventSystemHandler { void OnPointerUp(PointerEventData eventData); }
 	public class UIBehaviour : MonoBehaviour { }
 }
 
@@ -67,14 +63,6 @@ namespace UnityEngine.UI
 	public partial class Image : MaskableGraphic
 	{
 		public Sprite sprite;
-		public Sprite overrideSprite;
-		public float fillAmount = 1f;
-		public void SetNativeSize() { }
-	}
-
-	public partial class RawImage : MaskableGraphic
-	{
-		public Texture texture;
 	}
 
 	public partial class Selectable : EventSystems.UIBehaviour
@@ -93,8 +81,6 @@ namespace UnityEngine.UI
 		public class SubmitEvent : UnityEvent<string> { }
 		public class OnChangeEvent : UnityEvent<string> { }
 		string _text = "";
-		public int characterLimit;
-		public bool readOnly;
 		public SubmitEvent onEndEdit = new SubmitEvent();
 		public OnChangeEvent onValueChanged = new OnChangeEvent();
 		public string text
@@ -103,7 +89,6 @@ namespace UnityEngine.UI
 			set
 			{
 				value = value ?? "";
-				if (characterLimit > 0 && value.Length > characterLimit) value = value.Substring(0, characterLimit);
 				if (_text == value) return;
 				_text = value;
 				onValueChanged.Invoke(value);
@@ -134,12 +119,5 @@ namespace UnityEngine.UI
 	public partial class ScrollRect : EventSystems.UIBehaviour
 	{
 		public RectTransform content;
-		public bool horizontal, vertical = true;
-		public float verticalNormalizedPosition = 1f, horizontalNormalizedPosition;
-	}
-
-	public partial class Toggle : Selectable
-	{
-		public bool isOn;
 	}
 }
