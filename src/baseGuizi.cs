@@ -116,6 +116,7 @@ public class baseGuizi : MonoBehaviour
     public string xiaoGameIdKey;
 	float xiaoyouxiTime;
 	bool xiaoyouxiJiShi = false;
+	bool xiaoyouxiOver = false;
 	public delegate void EventHandler();
 	public event EventHandler OverEvent;
 	// Use this for initialization
@@ -156,11 +157,11 @@ public class baseGuizi : MonoBehaviour
 	/// <summary>
 	/// The skip button starts hidden every time the panel is enabled, and showPassBtn decides
 	/// whether it appears again. A mini-game panel (one with a xiaoGameIdKey) starts its skip
-	/// offer timer.
+	/// offer timer until its step is done.
 	/// </summary>
 	public void initXiaoYouxiByOnEnable()
 	{
-		xiaoyouxiJiShi = xiaoGameIdKey != "";
+		xiaoyouxiJiShi = xiaoGameIdKey != "" && !xiaoyouxiOver;
 		if (passButton)
 		{
 			passButton.gameObject.SetActive(false);
@@ -720,6 +721,7 @@ public class baseGuizi : MonoBehaviour
 	public void OtherCheck()
 	{
 		xiaoyouxiJiShi = false;
+		xiaoyouxiOver = true;
 		if (OverChangeHelpPage!=0)
 		{
 			helpPanel.changeCurPage(OverChangeHelpPage);

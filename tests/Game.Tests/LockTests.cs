@@ -67,6 +67,12 @@ public class LockTests : GameTest
 		PlayerPrefs.SetInt("xiaoGamePassg12a", 1);
 		Click(Cab(1) + "dial/pass");
 		Assert.Equal(1, Over(1));
+		Click("Canvas_ui/Root/WX_ZFB_payPanel(Clone)/root/close");
+		Click("Canvas_ui/Root/messageBox(Clone)/root/ok");
+		Engine.Run(1f);
+		Click(Scene + "/btn_1");
+		for (int s = 0; s < 241; s++) Engine.Tick(1f);
+		Assert.False(Shown("Canvas_ui/Root/messageBoxHaveCB(Clone)"), "a done step offers no skip");
 		Assert.Empty(Engine.Exceptions);
 	}
 
