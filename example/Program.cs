@@ -81,7 +81,7 @@ public static class Host
 				break;
 			case "type":
 				if (target?.GetComponent<InputField>() == null) { Console.WriteLine("no input field at " + words.ElementAtOrDefault(1)); return true; }
-				Engine.TypeText(target, words.Length > 2 ? words[2] : "");
+				if (!Engine.TypeText(target, words.Length > 2 ? words[2] : "")) Console.WriteLine("nothing to type at " + words[1]);
 				break;
 			case "slide":
 				if (target?.GetComponent<Slider>() == null) { Console.WriteLine("no slider at " + words.ElementAtOrDefault(1)); return true; }

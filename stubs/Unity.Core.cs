@@ -516,12 +516,15 @@ namespace UnityEngine
 			return mouse;
 		}
 
-		/// <summary>Typing into an InputField: sets the text and ends the edit.</summary>
-		public static void TypeText(GameObject go, string text)
+		/// <summary>Typing into an InputField: sets the text and ends the edit. An inactive, disabled
+		/// or non-interactable field takes no typing, as in Unity; false then.</summary>
+		public static bool TypeText(GameObject go, string text)
 		{
 			var field = go.GetComponent<UI.InputField>();
+			if (!field.isActiveAndEnabled || !field.interactable) return false;
 			field.text = text;
 			field.onEndEdit.Invoke(field.text);
+			return true;
 		}
 
 		/// <summary>Moving a slider to a value.</summary>

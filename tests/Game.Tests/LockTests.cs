@@ -95,6 +95,12 @@ public class LockTests : GameTest
 		Engine.TypeText(f2.gameObject, "42");
 		Assert.Equal(1, Over(3));
 		Assert.False(f1.enabled || f2.enabled, "an opened lock is locked");
+		Engine.Run(1f);
+		Engine.TypeText(f1.gameObject, "open");
+		Assert.Equal("OPEN", f1.text);
+		Engine.TypeText(f1.gameObject, "OPEN");
+		Engine.Run(1f);
+		Assert.Equal(1, uiManager.instance.itemListName.Cast<string>().Count(n => n == "code12"));
 	}
 
 	[Fact]
