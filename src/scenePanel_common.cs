@@ -181,6 +181,21 @@ public class scenePanel_common : MonoBehaviour
             // Every button is sent to Click, which tells them apart by reference.
             NewEventInterface.AddOnEvent(button, new NewEventInterface.callBC(Click), "onClick");
         }
+        // Items lying loose in the scene, and those in its opened cabinets, are picked up with a
+        // click.
+        Transform getItemRoot = transform.Find("getItemRoot");
+        for (int i = 0; i < getItemRoot.childCount; i++)
+        {
+            NewEventInterface.AddOnEvent(getItemRoot.GetChild(i), new NewEventInterface.callBC(getItemClick), "onClick");
+        }
+        Transform openGuiziRoot = transform.Find("openGuiziRoot");
+        for (int y = 0; y < openGuiziRoot.childCount; y++)
+        {
+            for (int z = 0; z < openGuiziRoot.GetChild(y).childCount; z++)
+            {
+                NewEventInterface.AddOnEvent(openGuiziRoot.GetChild(y).GetChild(z), new NewEventInterface.callBC(getItemClick), "onClick");
+            }
+        }
 
         // Saved progress is applied before handlers are removed and before isInit is set.
         initData();
@@ -466,6 +481,16 @@ public class scenePanel_common : MonoBehaviour
         {
             str21 = "s" + Cur_scene + "_guizi21";
         }
+    }
+    /// <summary>
+    /// The picked-up item flies into the bar, and its pickup is saved for this level, so initData
+    /// keeps it hidden.
+    /// </summary>
+    private void getItemClick(Transform tr)
+    {
+        gameSceneManager.instance.getItem(tr, tr.name);
+        SQLManager.GetInstance().ChangeGetItemState(tr.name, GameManager.cur_level, true);
+        tr.gameObject.SetActive(false);
     }
     /// <summary>
     /// Shows the mask, and a timer hides it after 0.3 seconds.

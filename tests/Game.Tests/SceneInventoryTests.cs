@@ -79,8 +79,8 @@ public class SceneInventoryTests : GameTest
 		Click(S27 + "/btn_1");
 		Click(Root + "/s27_guizi1(Clone)/box/click");
 		Click(Root + "/s27_guizi1(Clone)/return");
-		// What other scripts save: an item picked from the opened cabinet and one placed in the scene.
-		SQLManager.GetInstance().ChangeGetItemState("g11_key", 11, true);
+		Click(S27 + "/openGuiziRoot/gz1/g11_key");
+		// What other scripts save: an item placed in the scene.
 		SQLManager.GetInstance().ChangePutItemState("g11_vase", 11, 27, true);
 
 		Restart();
@@ -94,6 +94,23 @@ public class SceneInventoryTests : GameTest
 		Click(S27 + "/btn_21");
 		Assert.Equal(1, GameManager.GetLevelState(12));
 		Assert.Equal("Passloading", Application.loadedLevelName);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
+	public void ClickedLooseItemFliesIntoTheBarAndStaysTakenAfterARestart()
+	{
+		StartLevel(11);
+		Click(S27 + "/getItemRoot/g11_coin");
+		Assert.Null(GameObject.Find(S27 + "/getItemRoot/g11_coin"));
+		Engine.Run(1.1f);
+		Assert.Equal("g11_coin", Bar());
+		Assert.Equal("g11_coin", Save());
+
+		Restart();
+		StartLevel(11);
+		Assert.Null(GameObject.Find(S27 + "/getItemRoot/g11_coin"));
+		Assert.Equal("g11_coin", Bar());
 		Assert.Empty(Engine.Exceptions);
 	}
 
