@@ -318,6 +318,11 @@ public class gameSceneManager : MonoBehaviour
 		itemList.Add(finallyItem);
 		itemList.Remove(item1);
 		itemList.Remove(item2);
+		// The saved inventory follows, so the composed item can be used and comes back after a
+		// restart.
+		SQLManager.GetInstance().UseItem(item1);
+		SQLManager.GetInstance().UseItem(item2);
+		SQLManager.GetInstance().AddItem(finallyItem);
 		uiManager.instance.updataItemList();
 	}
 	/// <summary>

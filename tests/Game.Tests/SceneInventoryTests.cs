@@ -143,8 +143,8 @@ public class SceneInventoryTests : GameTest
 
 		Restart();
 		StartLevel(11);
-		Assert.Equal(Save(), Bar());
-		Assert.Equal(Save().Split(','), Scene.itemList);
+		Assert.Equal("g11_hook", Bar());
+		Assert.Equal(new[] { "g11_hook" }, Scene.itemList);
 	}
 
 	[Fact]
@@ -156,7 +156,7 @@ public class SceneInventoryTests : GameTest
 		Click(Root + "/s27_guizi1(Clone)/box/click");
 		Scene.useItem("g11_gem");
 		Scene.composeItem("g11_key", "g11_rope", "g11_hook");
-		Assert.Equal("g11_key,g11_rope", Save());
+		Assert.Equal("g11_hook", Save());
 		Assert.Equal(new[] { "g11_hook" }, Scene.itemList);
 		Assert.Equal("g11_hook", Bar());
 	}
@@ -173,6 +173,8 @@ public class SceneInventoryTests : GameTest
 		Assert.Equal("g11_coin,g11_hook", Bar());
 		Scene.useItem("g11_coin");
 		Assert.Equal("g11_hook", Bar());
+		Scene.useItem("g11_hook");
+		Assert.Equal("", Bar());
 	}
 
 	[Fact]
