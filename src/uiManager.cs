@@ -350,6 +350,7 @@ public class uiManager : MonoBehaviour {
         }
         else if (tr == removeAD_btn || tr == storeBtn)
         {
+            GameManager.GetInstance().showStore();
         }
         else if (tr == removeAD_btn2)
         {

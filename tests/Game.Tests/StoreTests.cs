@@ -11,7 +11,7 @@ public class StoreTests : GameTest
 	public void StoreShowsBalancesAndPricesAndBuyingGoesToPaymentWhichAnswersUnpaid()
 	{
 		StartLevel(14);
-		GameManager.GetInstance().showStore();
+		Click("Canvas_ui/Root/uiPanel/storeBtn");
 		Engine.Run(0.1f);
 		Assert.Equal("X 20", TextAt(Store + "/gold"));
 		Assert.Equal("X 5", TextAt(Store + "/tips"));
