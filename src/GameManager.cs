@@ -253,7 +253,7 @@ public class GameManager : MonoBehaviour {
 	}
 
 	IEnumerator UploadConfig(){
-		string dateForarmat=System.DateTime.Now.ToString ("yyyymmddhhmmss");
+		string dateForarmat=System.DateTime.Now.ToString ("yyyyMMddHHmmss");
 		// The timestamp query makes each request URL different so a cached copy is not served.
 		var w=new WWW(updataURL+"/"+GameID+".txt?v="+dateForarmat);
 		yield return w;
@@ -300,7 +300,7 @@ public class GameManager : MonoBehaviour {
 
 
 	IEnumerator UploadConfig1(){
-		string dateForarmat=System.DateTime.Now.ToString ("yyyymmddhhmmss");
+		string dateForarmat=System.DateTime.Now.ToString ("yyyyMMddHHmmss");
 		var w=new WWW(MoreGameURL+"/"+"KAIGUAN_"+GameID+".txt?v="+dateForarmat);
 		yield return w;
 		if(!string.IsNullOrEmpty (w.error)){
@@ -828,8 +828,11 @@ public class GameManager : MonoBehaviour {
 
 
 	IEnumerator closeCoro(int second){
+		// Only the panel shown with this call is closed, not one shown again later.
+		GameObject panel = waitingPanel;
 		yield return new WaitForSeconds (second);
-		closeWaiting_ ();
+		if (waitingPanel == panel)
+			closeWaiting_ ();
 	}
 
 	public void goToWB(){

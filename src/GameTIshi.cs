@@ -96,8 +96,9 @@ public class GameTIshi : MonoBehaviour {
                         {
                             Dictionary<string, string> dic = new Dictionary<string, string>();
                             string contury = item.ChildNodes[0].ChildNodes[0].InnerText;//国家
-                            string gameId = item.ChildNodes[1].ChildNodes[0].InnerText;//游戏序号
-                            string info = item.ChildNodes[2].ChildNodes[0].InnerText;//文字提示
+                            // An empty cell, or one left out at the end of the row, reads as "".
+                            string gameId = item.ChildNodes[1]?.ChildNodes[0]?.InnerText ?? "";//游戏序号
+                            string info = item.ChildNodes[2]?.ChildNodes[0]?.InnerText ?? "";//文字提示
                             dic.Add(contury, info);
                             // An empty country stops the whole load, so later rows are never read.
                             if (contury == ""){

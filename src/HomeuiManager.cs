@@ -253,8 +253,7 @@ public class HomeuiManager : MonoBehaviour {
         if (sprite == null)
         {
             print("没有找到资源,已经加载默认图标，请检查！！！" + itemName);
-            // A missing level sprite falls back to the "default" icon here, whereas intItemList
-            // stops at the first missing sprite.
+            // A missing level sprite falls back to the "default" icon, as in intItemList.
             sprite = (Resources.Load("default", typeof(Sprite)) as Sprite);
         }
         itemCount++;
@@ -298,9 +297,8 @@ public class HomeuiManager : MonoBehaviour {
         {
             print("存储数据里没有找到该道具！！！");
         }
-        // Destroy is deferred to the end of the frame, so childCount below still includes the
-        // removed slot.
-        Destroy(itemRoot.Find(itemName).gameObject);
+        // DestroyImmediate takes the slot out at once, so childCount below no longer counts it.
+        DestroyImmediate(itemRoot.Find(itemName).gameObject);
         if (itemRoot.childCount < 5)
         {
             itemRoot.parent.parent.gameObject.GetComponent<ScrollRect>().enabled = false;
@@ -328,13 +326,13 @@ public class HomeuiManager : MonoBehaviour {
     #region
     public void initItemRoot(int item_count)
     {
-        // Always destroys child 0, and since Destroy is deferred the index is still valid on every
-        // pass. The removed children still count toward the loop limit and remain under itemRoot
-        // until the end of the frame.
-        for (int i = 0; i < itemRoot.childCount; i++)
+        // The old slots go at once, so the new ones are the only children and itemCount counts
+        // them.
+        while (itemRoot.childCount > 0)
         {
-            Destroy(itemRoot.GetChild(0).gameObject);
+            DestroyImmediate(itemRoot.GetChild(0).gameObject);
         }
+        itemCount = item_count;
         if (item_count < 5)
         {
             itemRoot.parent.parent.gameObject.GetComponent<ScrollRect>().enabled = false;
@@ -384,10 +382,8 @@ public class HomeuiManager : MonoBehaviour {
             {
                 print(itemList[i]);
                 print("没有找到资源");
-                return;
+                sprite = (Resources.Load("default", typeof(Sprite)) as Sprite);
             }
-            // GetChild(i) assumes the slots destroyed in initItemRoot are already gone; in the
-            // same frame they are still the first children.
             itemRoot.GetChild(i).name = itemList[i];
             GameObject img = itemRoot.GetChild(i).Find("daoju").gameObject;
             img.GetComponent<Image>().sprite = sprite;
@@ -413,6 +409,7 @@ public class HomeuiManager : MonoBehaviour {
             {
                 tr.Find("Image_jihuo").gameObject.SetActive(false);
                 gameSceneManager.instance.onSelectItem(null);
+                return;
             }
         }
         // Dereferences tr, so a null tr throws here even though it is checked above.

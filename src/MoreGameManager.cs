@@ -75,7 +75,7 @@ public class MoreGameManager : MonoBehaviour {
 	{
         // Used only as a cache-busting query value. "mm" is minutes and "hh" is the 12-hour clock,
         // so it need not be unique.
-        string timeDay = System.DateTime.Now.ToString("yyyymmddhhmmss");
+        string timeDay = System.DateTime.Now.ToString("yyyyMMddHHmmss");
         WWW www = new WWW(GameManager.MoreGameURL + "/config.txt"+"?v=" + timeDay);
 
          yield return www;
@@ -129,7 +129,7 @@ public class MoreGameManager : MonoBehaviour {
 	
 	//通过配置表去下载图标
 	IEnumerator downLoadImage(string index) {
-        string timeDay = System.DateTime.Now.ToString("yyyymmddhhmmss");
+        string timeDay = System.DateTime.Now.ToString("yyyyMMddHHmmss");
         string curUrl = GameManager.MoreGameURL + index + ".PNG"+"?v=" + timeDay;
 
 
@@ -137,6 +137,7 @@ public class MoreGameManager : MonoBehaviour {
 		yield return www;
 
 		Texture2D tex = www.texture;
+		www.Dispose();
 
         Sprite s = Sprite.Create(tex, new Rect(0 , 0 , tex.width , tex.height) , new Vector2(0.5f , 0.5f));
 

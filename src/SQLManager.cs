@@ -204,9 +204,9 @@ public class SQLManager : MonoBehaviour
         deleDontCanOpenName(DontCanOpen, sceneIndex, levelIndex);
         string arrData = GetAllCanOpenName(levelIndex, sceneIndex);
 
-        // "-1" means no list is stored yet, so the name becomes the whole list. An entry already
-        // present is not added twice.
-        if (arrData != "-1")
+        // "-1" means no list is stored yet, and "" that its last name was removed, so the name
+        // becomes the whole list. An entry already present is not added twice.
+        if (arrData != "-1" && arrData != "")
         {
             if (!isContainsValue(arrData, DontCanOpen))
             {
@@ -287,7 +287,7 @@ public class SQLManager : MonoBehaviour
         deleCanOpenName(DontCanOpen, sceneIndex, levelIndex);
         string arrData = GetAllDontCanOpenName(levelIndex, sceneIndex);
 
-        if (arrData != "-1")
+        if (arrData != "-1" && arrData != "")
         {
             if (!isContainsValue(arrData, DontCanOpen))
             {

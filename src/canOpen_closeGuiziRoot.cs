@@ -62,9 +62,7 @@ public class canOpen_closeGuiziRoot : baseGuizi {
 
     void Click(Transform tr) {
         if (tr == close_btn) {
-            // The guard tests saveOpenInfoKey while the write goes to saveRootInfo, so both must
-            // be set for the state to persist.
-            if (saveOpenInfoKey != "") {
+            if (saveRootInfo != "") {
                 SQLManager.GetInstance().ChangeOPState(saveRootInfo, LevelInGame, sceneInGame, false);
             }
             root.gameObject.SetActive(false);
@@ -82,7 +80,7 @@ public class canOpen_closeGuiziRoot : baseGuizi {
             }
         }
         else if (tr == open_btn) {
-            if (saveOpenInfoKey != "") {
+            if (saveRootInfo != "") {
                 SQLManager.GetInstance().ChangeOPState(saveRootInfo, LevelInGame, sceneInGame, true);
             }
             root.gameObject.SetActive(true);

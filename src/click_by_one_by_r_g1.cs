@@ -52,11 +52,12 @@ public class click_by_one_by_r_g1 : baseGuizi
         btn3.transform.DOLocalRotate(new Vector3(0, 0, star3 * 30), 0.2f);
     }
     /// <summary>
-    /// Unlike the other locks, this does not call base.OnEnable.
+    /// Unlike the other locks, this does not call base.OnEnable. The first enable comes before Start
+    /// has found the buttons, so there is nothing to reset yet.
     /// </summary>
     new void OnEnable()
     {
-        if (isOver)
+        if (isOver || btn1 == null)
         {
             return;
         }

@@ -13,6 +13,7 @@ public class helpPanel : MonoBehaviour
 	static int cur_page;
 	static int cur_level;
 	static int maxPag;
+	static int maxPagLevel;
 		
 	private Text pageInfoText;
 
@@ -41,11 +42,12 @@ public class helpPanel : MonoBehaviour
 	}
 	//初始化最大值
 	private static void initMaxPage(){
-		// maxPag of 0 means not yet computed.
-		if (maxPag!=0)
+		// maxPag of 0 means not yet computed; another level computes it and its viewed pages again.
+		if (maxPag!=0 && maxPagLevel==GameManager.cur_level)
 		{
 			return;
 		}
+		maxPagLevel = GameManager.cur_level;
 		maxPag = GameManager.GetInstance().setHelpMaxPage(GameManager.cur_level);
 		GameManager.GetInstance().setHaveOverPage();
 	}

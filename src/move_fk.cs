@@ -217,6 +217,8 @@ public class move_fk : baseGuizi
     {
         audioManager.GetInstance().PlaySoundEffect("music/btnCommon");
 
+        // A tile tapped again mid-slide first lands, so the gap takes its cell's position.
+        tr.DOKill(true);
         Vector3 ov = tr.localPosition;
         tr.DOLocalMove(PosRoot.Find(list[target[0], target[1]] + "").localPosition, 0.3f);
         PosRoot.Find(list[target[0], target[1]] + "").localPosition = ov;

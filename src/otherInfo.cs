@@ -75,8 +75,9 @@ public class otherInfo : MonoBehaviour
                 if(childNode.ChildNodes[0].ChildNodes[0]==null)continue;
                 Dictionary <string,string> text = new Dictionary<string, string>();
                 string Conturytitle = childNode.ChildNodes[0].ChildNodes[0].InnerText;
-                string gameID = childNode.ChildNodes[1].ChildNodes[0].InnerText;
-                string tip = childNode.ChildNodes[2].ChildNodes[0].InnerText;
+                // An empty cell, or one left out at the end of the row, reads as "".
+                string gameID = childNode.ChildNodes[1]?.ChildNodes[0]?.InnerText ?? "";
+                string tip = childNode.ChildNodes[2]?.ChildNodes[0]?.InnerText ?? "";
                 text.Add(Conturytitle, tip);
 
                 if(Conturytitle==""){

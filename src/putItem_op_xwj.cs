@@ -93,12 +93,12 @@ public class putItem_op_xwj : baseGuizi
                 {
                     //创建一个道具
                     Transform itmeTR = selectOBJ.transform.Find("daoju");
-                    // The clone is reparented with worldPositionStays false, so it keeps its local
-                    // coordinates. The move to click_btn.localPosition works because "click" is a
-                    // direct child of this transform.
+                    // The clone is reparented keeping its world position, so it flies from the bar
+                    // slot. The move to click_btn.localPosition works because "click" is a direct
+                    // child of this transform.
                     Transform ItemClone = GameObject.Instantiate(itmeTR, itmeTR.position, itmeTR.rotation, uiManager.instance.transform);
                     //添加位移动画到玩家点击位置
-                    ItemClone.SetParent(transform, false);
+                    ItemClone.SetParent(transform, true);
                     // The 0.5 s delay matches the flight tween, so the slot appears as the clone
                     // lands. itemRoot needs a child with the item's exact name.
                     timerManager.GetInstance().addTimer(0.5f, op11, itemRoot.Find(selectOBJ.name));

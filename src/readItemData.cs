@@ -78,10 +78,11 @@ public class readItemData : MonoBehaviour
                 if (childNode.ChildNodes[0] == null) continue;
                 if (childNode.ChildNodes[0].ChildNodes[0] == null) continue;
                 string itemID = childNode.ChildNodes[0].ChildNodes[0].InnerText;
-                string data1 = childNode.ChildNodes[1].ChildNodes[0].InnerText;
+                // An empty language cell, or one left out at the end of the row, reads as "".
+                string data1 = childNode.ChildNodes[1]?.ChildNodes[0]?.InnerText ?? "";
 
-                string data2 = childNode.ChildNodes[2].ChildNodes[0].InnerText;
-                string data3 = childNode.ChildNodes[3].ChildNodes[0].InnerText;
+                string data2 = childNode.ChildNodes[2]?.ChildNodes[0]?.InnerText ?? "";
+                string data3 = childNode.ChildNodes[3]?.ChildNodes[0]?.InnerText ?? "";
 
                 if (itemID == "")
                 {

@@ -336,7 +336,7 @@ public class scenePanel_common : MonoBehaviour
                 b = true;
             }
             this.GetType().GetField("eventOver" + i).SetValue(this, b);
-            changeValueEvent(1,b);
+            changeValueEvent(i,b);
         }
 
         // sceneOBJ1 to sceneOBJ8 must all exist. Placed items are switched on here but never

@@ -137,6 +137,11 @@ public class storePanel1 : MonoBehaviour
             GameManager.GetInstance().BuyProduct("kbyl_coins30");
             return;
         }
+        if (tr == firstPayBtn)
+        {
+            GameManager.GetInstance().BuyProduct("kbyl_fristpay");
+            return;
+        }
         if (tr == allTipBtn)
         {
             // The hint pack and ad removal start without the waiting overlay, unlike coins and

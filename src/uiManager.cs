@@ -575,8 +575,8 @@ public class uiManager : MonoBehaviour {
         intItemList();
     }
     /// <summary>
-    /// Clears the old slots, then creates one slot per item. The height uses at least six slots, as
-    /// in initAddItem.
+    /// Clears the old slots, then creates one slot per item, and at least the six that initAddItem
+    /// fills in order. The height uses the same count.
     /// </summary>
     public void initItemRoot(int item_count)
     {
@@ -593,7 +593,7 @@ public class uiManager : MonoBehaviour {
         {
             num = item_count;
         }
-        for (int i = 0; i < item_count; i++)
+        for (int i = 0; i < num; i++)
         {
             Transform go = Instantiate(itemClone);
             go.SetParent(itemRoot, false);
@@ -631,7 +631,7 @@ public class uiManager : MonoBehaviour {
             {
                 print(Inventory[i]);
                 print("没有找到资源");
-                return;
+                s = Resources.Load("default", typeof(Sprite)) as Sprite;
             }
             itemRoot.GetChild(i).name = Inventory[i];
             GameObject go = itemRoot.GetChild(i).Find("daoju").gameObject;
@@ -660,6 +660,7 @@ public class uiManager : MonoBehaviour {
             {
                 tr.Find("Image_jihuo").gameObject.SetActive(false);
                 gameSceneManager.instance.onSelectItem(null);
+                return;
             }
         }
         gameSceneManager.instance.onSelectItem(tr.gameObject);
@@ -1067,6 +1068,13 @@ public class uiManager : MonoBehaviour {
         if (showOBJ15 && showOBJ15.gameObject.activeSelf)
         {
             if (selfobj != showOBJ15)
+            {
+                gameSceneManager.instance.lastPanel(false, false);
+            }
+        }
+        if (showOBJ16 && showOBJ16.gameObject.activeSelf)
+        {
+            if (selfobj != showOBJ16)
             {
                 gameSceneManager.instance.lastPanel(false, false);
             }

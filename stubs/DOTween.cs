@@ -118,6 +118,13 @@ namespace DG.Tweening
 		}
 		static Tweener Move(Transform tr, Vector3 end, float d) { return Make(tr, () => tr.localPosition, v => tr.localPosition = v, end, d, Vector3.LerpUnclamped); }
 
+		/// <summary>Kills the target's running tweens; with complete, each first jumps to its end value.</summary>
+		public static int DOKill(this Component target, bool complete = false)
+		{
+			var tweens = Tween.running.FindAll(t => ReferenceEquals(t.target, target));
+			foreach (var t in tweens) { if (complete) t.apply?.Invoke(1f); t.Kill(complete); }
+			return tweens.Count;
+		}
 		public static Tweener DOLocalMove(this Transform tr, Vector3 end, float duration, bool snapping = false) { return Move(tr, end, duration); }
 		public static Tweener DOLocalMoveX(this Transform tr, float end, float duration, bool snapping = false)
 		{

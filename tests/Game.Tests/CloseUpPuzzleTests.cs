@@ -87,6 +87,14 @@ public class CloseUpPuzzleTests : GameTest
 		var board = Board(fk);
 		press(board.First(t => t != 0 && !Beside(Array.IndexOf(board, t), Array.IndexOf(board, 0))));
 		Assert.Equal(board, Board(fk));
+		// A tile tapped again mid-slide goes back, and the gap stays on its cell.
+		int gap = Array.IndexOf(board, 0), near = board.First(t => t != 0 && Beside(Array.IndexOf(board, t), gap));
+		Engine.Click(Find(P(1) + "/fk/btnRoot/" + near));
+		Engine.Run(0.1f);
+		press(near);
+		press(near);
+		Assert.Equal(new Vector3(gap % 3, -(gap / 3), 0), fk.Find("btnRoot/" + near).localPosition);
+		board = Board(fk);
 		foreach (int t in Solve(board)) { Assert.Equal(-1, Over(1)); press(t); }
 		Assert.Equal("123456780", string.Concat(Board(fk)));
 		Assert.Equal(1, Over(1));

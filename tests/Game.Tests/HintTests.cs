@@ -70,5 +70,12 @@ public class HintTests : GameTest
 		Click(Help + "last");
 		Assert.Equal("1/3 第一页：看桌子。 4", Page(Help));
 		Assert.Equal("2", TextAt(Hud + "Button_buyhelp/Text"));
+
+		// Another level in the same session has its own viewed pages.
+		Click(Help + "return");
+		GameManager.cur_level = 13;
+		GameManager.GetInstance().SetCurLevel(13);
+		Click(Hud + "Button_help");
+		Assert.Equal("1/3", TextAt(Help + "jd/Text"));
 	}
 }

@@ -43,6 +43,7 @@ public class LanguageTests : GameTest
 		Assert.Equal("jp fh", Shown(lang));
 		Assert.Equal("第14ステージ", TextAt("Canvas_ui/Root/lang(Clone)/title"));
 		Assert.Equal("鍵", readItemData.getInfo("s14_key"));
+		Assert.Equal("ロープ", readItemData.getInfo("g11_rope"));
 		Assert.Equal("まず鍵を探す", GameTIshi.getInfo(14));
 		Assert.Equal("断ります", TextAt("Canvas_ui/Root/PJPanel(Clone)/bg/jujue/Text"));
 

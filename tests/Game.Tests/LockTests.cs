@@ -207,10 +207,9 @@ public class LockTests : GameTest
 		Click(Cab(13) + "return");
 		Assert.Empty(Engine.Exceptions);
 
+		// click_by_one_by_r_g1's first OnEnable comes before Start has found its buttons.
 		Click(Scene + "/btn_14");
-		// click_by_one_by_r_g1's first OnEnable runs init before Start has found its buttons (a fault left as it is).
-		Assert.IsType<System.NullReferenceException>(Assert.Single(Engine.Exceptions));
-		Engine.Exceptions.Clear();
+		Assert.Empty(Engine.Exceptions);
 		p = Cab(14) + "pad/";
 		Press(p, "btn/2", "rstartBtn", "btn/1");
 		Assert.Equal(-1, Over(14));

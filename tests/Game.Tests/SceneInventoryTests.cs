@@ -91,6 +91,15 @@ public class SceneInventoryTests : GameTest
 		Find(S27 + "/sceneOBJ1/g11_vase");
 		Find(S27 + "/getItemRoot/g11_coin");
 		Assert.Null(GameObject.Find(S27 + "/btn_5"));
+		// Each saved event slot tells its own listeners when the scene shows again.
+		var scene = PanelManager.GetInstance().GetPanel("scene27").GetComponent<scenePanel_common>();
+		var told = new System.Collections.Generic.List<string>();
+		scene.valueChange1 += b => told.Add("1" + b);
+		scene.valueChange2 += b => told.Add("2" + b);
+		SQLManager.GetInstance().SaveDataByKey("_OverEvent", 11, 27, 2, 1);
+		scene.gameObject.SetActive(false);
+		scene.gameObject.SetActive(true);
+		Assert.Equal(new[] { "1False", "2True" }, told);
 		Click(S27 + "/btn_21");
 		Assert.Equal(1, GameManager.GetLevelState(12));
 		Assert.Equal("Passloading", Application.loadedLevelName);
@@ -140,11 +149,30 @@ public class SceneInventoryTests : GameTest
 		Assert.Equal("g11_key,g11_rope", Save());
 		Scene.composeItem("g11_key", "g11_rope", "g11_hook");
 		Assert.Equal(new[] { "g11_hook" }, Scene.itemList);
+		Give("g11_gem");
+		Assert.Equal("g11_hook,g11_gem", Bar());
 
 		Restart();
 		StartLevel(11);
-		Assert.Equal("g11_hook", Bar());
-		Assert.Equal(new[] { "g11_hook" }, Scene.itemList);
+		Assert.Equal("g11_hook,g11_gem", Bar());
+		Assert.Equal(new[] { "g11_hook", "g11_gem" }, Scene.itemList);
+	}
+
+	[Fact]
+	public void SelectingAnItemWithAnotherCloseUpClosesTheOpenOne()
+	{
+		PlayerPrefs.SetInt("rundom_numb", 1);
+		StartLevel(1);
+		Give("g1_chuanzhanrj", "g1_popleInfos");
+		Click(Hud + "/beibao");
+		Click(Slots + "/g1_chuanzhanrj");
+		Find(Root + "/Event_g1_chuanzhanrj_1(Clone)");
+		Click(Slots + "/g1_popleInfos");
+		Find(Root + "/Event_g1_popleInfos(Clone)");
+		// Going back from it leads to the scene, not to the first close-up.
+		Scene.lastPanel();
+		Find(S27);
+		Assert.Null(GameObject.Find(Root + "/Event_g1_chuanzhanrj_1(Clone)"));
 	}
 
 	[Fact]
@@ -266,6 +294,13 @@ public class SceneInventoryTests : GameTest
 		old.addItem("g11_coin");
 		old.deleItem("g11_coin");
 		Assert.Equal("", GameInfoDataManager.GetInstance().GetAllDontDestoryInventory());
+		// A rebuild from the scene's list leaves one slot an item, and the height follows it.
+		old.addItem("g11_key");
+		old.updataItemList();
+		Engine.Tick();
+		Assert.Equal("g11_coin,g11_key", Bar(old.transform));
+		old.addItem("g11_rope");
+		Assert.Equal(new Vector2(0, 94 * 3 + 10), old.transform.Find("itemRoot/root/Viewport/root").GetComponent<RectTransform>().sizeDelta);
 		Assert.Empty(Engine.Exceptions);
 	}
 }

@@ -78,5 +78,11 @@ public class StoreTests : GameTest
 		Assert.True(panel == null);
 		Assert.Equal("kbyl_coins30\n没有可用的支付服务", TextAt(Pay + "/root/info"));
 		Assert.Single(Engine.AllObjects(), o => o.name == "WX_ZFB_payPanel(Clone)");
+
+		Click(Pay + "/root/close");
+		PanelManager.GetInstance().LoadOther("game14/storePanel1", Find("Canvas_ui/Root").transform);
+		Assert.True(Engine.Click(Find(Rows + "firstPay/buyBtn")));
+		Engine.Run(0.1f);
+		Assert.Equal("kbyl_fristpay\n没有可用的支付服务", TextAt(Pay + "/root/info"));
 	}
 }
