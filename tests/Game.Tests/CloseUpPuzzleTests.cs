@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 13-17 on test level 13 (TestResources/game13/scene): tiles, grids, item slots, cabinets and auto steps, choices and evidence.</summary>
+/// <summary>Close-up puzzles on test level 13 (TestResources/game13/scene): tiles, grids, item slots, cabinets and auto steps, choices and evidence.</summary>
 public class CloseUpPuzzleTests : GameTest
 {
 	const string Root = "Canvas_scene/PanelRoot/";
@@ -69,7 +69,7 @@ public class CloseUpPuzzleTests : GameTest
 		return path;
 	}
 
-	// Job 13 (move_fk); the cell markers get the positions a designer gives them, which layouts cannot hold.
+	// Sliding tiles (move_fk); the cell markers get the positions a designer gives them, which layouts cannot hold.
 	[Fact]
 	public void SlidingTilesShuffleSolvablyMoveOnlyBesideTheGapAndOpenWhenSolved()
 	{
@@ -104,7 +104,7 @@ public class CloseUpPuzzleTests : GameTest
 		Assert.Empty(Engine.Exceptions);
 	}
 
-	// Job 14 (change_color_g5) through hot spot btn_2.
+	// Toggle grid (change_color_g5) through hot spot btn_2.
 	[Fact]
 	public void ToggleGridFlipsThePressedCellAndOpensOnTheExactPattern()
 	{
@@ -123,7 +123,7 @@ public class CloseUpPuzzleTests : GameTest
 		Assert.Empty(Engine.Exceptions);
 	}
 
-	// Job 14 rules: the second answer, g1_ lamps, g1_btnClickGame bars (clamped 0..6, restart, reset on reopening).
+	// Rules: the second answer, g1_ lamps, g1_btnClickGame bars (clamped 0..6, restart, reset on reopening).
 	[Fact]
 	public void SecondAnswerLampsAndBarsFollowTheirPressRulesAndRestart()
 	{
@@ -165,7 +165,7 @@ public class CloseUpPuzzleTests : GameTest
 		Assert.Empty(Engine.Exceptions);
 	}
 
-	// Job 15 (putItem_op_xwj) with items given by uiManager.GetItem and selected in the bar.
+	// Item slots (putItem_op_xwj) with items given by uiManager.GetItem and selected in the bar.
 	[Fact]
 	public void SelectedItemsArePlacedSavedAndUsedUpAndAllPlacedOpens()
 	{
@@ -192,7 +192,7 @@ public class CloseUpPuzzleTests : GameTest
 		Assert.Empty(Engine.Exceptions);
 	}
 
-	// Job 15 rules: a wrong item is refused; g1_fanshu places once then opens; g1_initpage4 shows the placed page.
+	// Rules: a wrong item is refused; g1_fanshu places once then opens; g1_initpage4 shows the placed page.
 	[Fact]
 	public void WrongItemIsRefusedAndASlotPlacedOnceOpensOnTheNextTapAndStaysAfterRestart()
 	{
@@ -232,7 +232,7 @@ public class CloseUpPuzzleTests : GameTest
 		Assert.Empty(Engine.Exceptions);
 	}
 
-	// Job 16 (canOpen_closeGuiziRoot) through hot spot btn_6.
+	// Door (canOpen_closeGuiziRoot) through hot spot btn_6.
 	[Fact]
 	public void DoorOpensAndClosesWithItsStateSavedAcrossARestart()
 	{
@@ -257,7 +257,7 @@ public class CloseUpPuzzleTests : GameTest
 		Assert.Empty(Engine.Exceptions);
 	}
 
-	// Job 16 rules: open_guizi and its check, OverScene, colorChange, loadScene, showFristPanel.
+	// Rules: open_guizi and its check, OverScene, colorChange, loadScene, showFristPanel.
 	[Fact]
 	public void LockWaitsForItsCheckAutoStepsOpenOnEnableAndAfterTheFadeAndThePassageMovesOn()
 	{
@@ -291,7 +291,7 @@ public class CloseUpPuzzleTests : GameTest
 		Assert.Empty(Engine.Exceptions);
 	}
 
-	// Job 17 (seleAction through GameManager.showSele, table Data/SeleInfo 1301) and OpenHeidOBJ.
+	// Choices (seleAction through GameManager.showSele, table Data/SeleInfo 1301) and OpenHeidOBJ.
 	[Fact]
 	public void ChosenAnswerOpensItsObjectAndSavesItsKeyWhichShowsTheClue()
 	{
@@ -316,7 +316,7 @@ public class CloseUpPuzzleTests : GameTest
 		Assert.Empty(Engine.Exceptions);
 	}
 
-	// Job 17 rules: showIcon, showXiongShou, randomChange, randomShowTip, s7_guizi5_returnTalk.
+	// Rules: showIcon, showXiongShou, randomChange, randomShowTip, s7_guizi5_returnTalk.
 	[Fact]
 	public void EvidenceFollowsSavedStepsEventsAndVariantsAndLeavingTheTalkShowsTheNextHotSpot()
 	{

@@ -7,7 +7,7 @@ using System.Threading;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Launch, home screen and its buttons (jobs 1-3) and the shop panel's close button.</summary>
+/// <summary>Launch, home screen and its buttons and the shop panel's close button.</summary>
 public class LaunchHomeTests : GameTest
 {
 	const string Home = "Canvas_scene/home";

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Level load, scene navigation, inventory, counters and the old HUD (jobs 4-6, 29, 30) on test level 11.</summary>
+/// <summary>Level load, scene navigation, inventory, counters and the old HUD on test level 11.</summary>
 public class SceneInventoryTests : GameTest
 {
 	const string Root = "Canvas_scene/PanelRoot", S27 = Root + "/scene27(Clone)", S28 = Root + "/scene28(Clone)";
