@@ -1,4 +1,3 @@
-using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -87,7 +86,7 @@ public class storePanel : MonoBehaviour
     }
     void changeGold()
     {
-        myGold.text = "X " + GameManager.GetInstance().getGoldCount(); ;
+        myGold.text = "X " + GameManager.GetInstance().getGoldCount();
     }
     void changeTips()
     {

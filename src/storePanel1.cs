@@ -1,7 +1,5 @@
-using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
-using WF_Common;
 
 
 /// <summary>

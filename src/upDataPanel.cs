@@ -1,9 +1,6 @@
 using DG.Tweening;
-using System;
 using UnityEngine;
 using UnityEngine.UI;
-using WF_Common;
-using YSDK;
 
 /// <summary>
 /// Update prompt showing the current and latest version, with a button that opens the download

@@ -1,5 +1,4 @@
 using UnityEngine;
-using WF_Common;
 
 /// <summary>
 /// Removes its object 3 seconds after Start, through timerManager.

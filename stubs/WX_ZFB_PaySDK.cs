@@ -2,7 +2,6 @@
 // no payment service here. The panel names what would be bought and answers unpaid: its close button sends
 // the registered fail method ("支付取消") to the registered GameObject. Nothing here ever sends the success
 // method: only a test's own call may report a purchase as paid.
-// It also holds the SDK namespaces that game files import but use nothing of (WF_Common, YSDK, Stores).
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -56,20 +55,5 @@ public class WX_ZFB_payPanel : MonoBehaviour {
 	void close() {
 		WX_ZFB_PayManager.GetInstance().payFailed("支付取消");
 		Destroy(gameObject);
-	}
-}
-
-namespace WF_Common {
-	public class Placeholder {
-	}
-}
-
-namespace YSDK {
-	public class Placeholder {
-	}
-}
-
-namespace Stores {
-	public class Placeholder {
 	}
 }
