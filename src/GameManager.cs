@@ -2,10 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.SceneManagement;
-using System.Runtime.InteropServices;
 using System;
-using Stores;
 
 public class GameManager : MonoBehaviour {
 
@@ -140,10 +137,9 @@ public class GameManager : MonoBehaviour {
 
 	}
 
-	public void showInAD(int i,Action a)
+	public void showInAD(int second,Action over)
 	{
-		var temp= PanelManager.GetInstance().LoadOther("Prefabs/public/InAdPanel",GameObject.Find ("Canvas_ui/Root").transform) as GameObject;
-		temp.GetComponent<InAdPanel>().showAD(i,a);
+		PanelManager.GetInstance().LoadOther("Prefabs/public/InAdPanel",GameObject.Find ("Canvas_ui/Root").transform).GetComponent<InAdPanel>().showAD(second,over);
 	}
 
 	public List<int> buyPageCount;
@@ -229,14 +225,14 @@ public class GameManager : MonoBehaviour {
 		// were replaced are ignored.
 		if (id != NetTimeId)return;
 		if (!IsConentNet () && NoNetPanelOBJ==null )
-			NoNetPanelOBJ = PanelManager.GetInstance().LoadOther("Prefabs/public/NoNetPanel",GameObject.Find ("Canvas_ui/Root").transform) as GameObject;
+			NoNetPanelOBJ = PanelManager.GetInstance().LoadOther("Prefabs/public/NoNetPanel",GameObject.Find ("Canvas_ui/Root").transform);
 	}
 
 	public void showMessage(string tatil,string message)
 	{
 		// Only one message box at a time. A request made while one is open is dropped, not queued.
 		if (messageShowObj == null) {
-			messageShowObj= PanelManager.GetInstance ().LoadOther ("Prefabs/public/messageBox", GameObject.Find ("Canvas_ui/Root").transform) as GameObject;
+			messageShowObj= PanelManager.GetInstance ().LoadOther ("Prefabs/public/messageBox", GameObject.Find ("Canvas_ui/Root").transform);
 			messageShowObj.GetComponent<messageShow> ().showMessage (tatil, message);
 		}
 
@@ -247,7 +243,7 @@ public class GameManager : MonoBehaviour {
 		// This shares messageShowObj with showMessage, so either kind blocks the other.
 		if (messageShowObj == null)
 		{
-			messageShowObj = PanelManager.GetInstance().LoadOther("Prefabs/public/messageBoxHaveCB", GameObject.Find("Canvas_ui/Root").transform) as GameObject;
+			messageShowObj = PanelManager.GetInstance().LoadOther("Prefabs/public/messageBoxHaveCB", GameObject.Find("Canvas_ui/Root").transform);
 			messageShowObj.GetComponent<messageBoxHaveCB>().showMessage(tatil, message, btnText,cb);
 		}
 	}
@@ -307,9 +303,9 @@ public class GameManager : MonoBehaviour {
 			print (w.error);
 		} else {
 			// Only the value 2 switches the flag on. Nothing here switches it back off.
-			var temp = int.Parse(w.text);
-			print(temp);
-            if (temp == 2)
+			var switchValue = int.Parse(w.text);
+			print(switchValue);
+            if (switchValue == 2)
             {
 				AHOW_IN_AD = true;
             }
@@ -372,7 +368,7 @@ public class GameManager : MonoBehaviour {
 		// While the instance lives it shows at most twice, and not while one is already open.
 		if (BuyTip == null&&showTime<2) {
 			showTime++;
-			BuyTip = PanelManager.GetInstance ().LoadOther ("Prefabs/public/BuyTip",GameObject.Find ("Canvas_ui/Root").transform) as GameObject;
+			BuyTip = PanelManager.GetInstance ().LoadOther ("Prefabs/public/BuyTip",GameObject.Find ("Canvas_ui/Root").transform);
 		}
 
 	}
@@ -604,13 +600,13 @@ public class GameManager : MonoBehaviour {
 	//打开帮助面板1-2关 
 	public void reqHelp12(){
 		if (helpPanelOBJ == null) {
-			helpPanelOBJ = PanelManager.GetInstance().LoadOther("help/helpPanel",GameObject.Find ("Canvas_ui/Root").transform) as GameObject;
+			helpPanelOBJ = PanelManager.GetInstance().LoadOther("help/helpPanel",GameObject.Find ("Canvas_ui/Root").transform);
 		}
 	}
 
 	public void reqHelp(){
 		if(helpPanelOBJ==null){
-			helpPanelOBJ = PanelManager.GetInstance().LoadOther("help/helpPanel",GameObject.Find ("Canvas_ui/Root").transform) as GameObject;
+			helpPanelOBJ = PanelManager.GetInstance().LoadOther("help/helpPanel",GameObject.Find ("Canvas_ui/Root").transform);
 		}
 	}
 
@@ -751,7 +747,7 @@ public class GameManager : MonoBehaviour {
 	//显示提示面板
 	public void showTip(int id ){
 		if (tipPanelOBJ == null) {
-			tipPanelOBJ = PanelManager.GetInstance().LoadOther("Prefabs/public/tipPanel",GameObject.Find ("Canvas_ui/Root").transform) as GameObject;
+			tipPanelOBJ = PanelManager.GetInstance().LoadOther("Prefabs/public/tipPanel",GameObject.Find ("Canvas_ui/Root").transform);
 		}
 		tipPanelOBJ.GetComponent<showTipPanel> ().showTalk (id);
 	}
@@ -759,7 +755,7 @@ public class GameManager : MonoBehaviour {
 
 	public void showTip(int id,float showTime,showTipPanel_new.OverCallback cb=null){
 		if (tipPanelOBJ == null) {
-			tipPanelOBJ = PanelManager.GetInstance().LoadOther("Prefabs/public/tipPanel_new",GameObject.Find ("Canvas_ui/Root").transform) as GameObject;
+			tipPanelOBJ = PanelManager.GetInstance().LoadOther("Prefabs/public/tipPanel_new",GameObject.Find ("Canvas_ui/Root").transform);
 		}
 		tipPanelOBJ.GetComponent<showTipPanel_new> ().showTalk (id,showTime,cb);
 	}
@@ -790,13 +786,13 @@ public class GameManager : MonoBehaviour {
 			talkPanelOBJ.GetComponent<readMessagePanel> ().close ();
 			talkPanelOBJ = null;
 		}
-		talkPanelOBJ = PanelManager.GetInstance().LoadOther("Prefabs/public/talkPanel",GameObject.Find (root).transform) as GameObject;
+		talkPanelOBJ = PanelManager.GetInstance().LoadOther("Prefabs/public/talkPanel",GameObject.Find (root).transform);
 		talkPanelOBJ.GetComponent<readMessagePanel> ().showTalk (id,CB);
 	}
 
 
 	public void showSele(int id,readSeleInfoPanel.seleOverCallback CB=null){
-		SelePanelOBJ = PanelManager.GetInstance().LoadOther("Prefabs/public/selePanel",GameObject.Find ("Canvas_scene/PanelRoot").transform) as GameObject;
+		SelePanelOBJ = PanelManager.GetInstance().LoadOther("Prefabs/public/selePanel",GameObject.Find ("Canvas_scene/PanelRoot").transform);
 		SelePanelOBJ.GetComponent<readSeleInfoPanel> ().showTalk (id,CB);
 
 	}
@@ -883,10 +879,10 @@ public class GameManager : MonoBehaviour {
 	public void deleAllEvent(){
 		string allMessage = PlayerPrefs.GetString ("allEvent", "");
 		// An empty list splits into one empty name, so DeleteKey is then called with "".
-		string[] allMessage_ = allMessage.Split (',');
-		for(int i=0;i<allMessage_.Length;i++)
+		string[] eventNames = allMessage.Split (',');
+		for(int i=0;i<eventNames.Length;i++)
 		{
-			PlayerPrefs.DeleteKey (allMessage_ [i]);
+			PlayerPrefs.DeleteKey (eventNames [i]);
 		}
 		PlayerPrefs.DeleteKey ("allEvent");
 	}

@@ -376,8 +376,7 @@ public class HomeuiManager : MonoBehaviour {
         initItemRoot(itemList.Count);
         for (int i = 0; i < itemList.Count; i++)
         {
-            string path = "item" + GameManager.cur_level + "/";
-            Sprite sprite = (Resources.Load(path + itemList[i],typeof(Sprite))as Sprite);
+            Sprite sprite = (Resources.Load("item" + GameManager.cur_level + "/" + itemList[i],typeof(Sprite))as Sprite);
             if (sprite == null)
             {
                 print(itemList[i]);
@@ -436,8 +435,7 @@ public class HomeuiManager : MonoBehaviour {
         }
         // A copy is animated, so the scene object is left to its owner. Reparenting with
         // worldPositionStays true keeps it where it appeared on screen.
-        GameObject go = GameObject.Instantiate(item.gameObject, item.position, item.rotation, item.parent) as GameObject;
-        item = go.transform;
+        item = GameObject.Instantiate(item.gameObject, item.position, item.rotation, item.parent).transform;
         item.SetParent(this.transform,true);
         item.gameObject.SetActive(true);
         item.DOLocalMove(new Vector3(0, 0, 0), 0.5f);
@@ -493,7 +491,7 @@ public class HomeuiManager : MonoBehaviour {
             if (!zhiOBJ || !zhiOBJ.gameObject.activeSelf)
             {
                 // An empty first argument is passed to PanelManager.Load.
-                zhiOBJ = PanelManager.GetInstance().Load("", "Event_zhi") as GameObject;
+                zhiOBJ = PanelManager.GetInstance().Load("", "Event_zhi");
             }
             zhiOBJ.SendMessage("show");
         }

@@ -73,8 +73,7 @@ public class MoreGameManager : MonoBehaviour {
 
     IEnumerator UploadConfig()
 	{
-        // Used only as a cache-busting query value. "mm" is minutes and "hh" is the 12-hour clock,
-        // so it need not be unique.
+        // Used only as a cache-busting query value.
         string timeDay = System.DateTime.Now.ToString("yyyyMMddHHmmss");
         WWW www = new WWW(GameManager.MoreGameURL + "/config.txt"+"?v=" + timeDay);
 
@@ -93,26 +92,26 @@ public class MoreGameManager : MonoBehaviour {
 		else
 		{
             isHaveInfo = true;
-            string[] str1 = www.text.Split('\n');
+            string[] lines = www.text.Split('\n');
 			
 			//解析配置表,把下载配置放到集合里面
-			for (int i = 0; i < str1.Length; i++) {
+			for (int i = 0; i < lines.Length; i++) {
 				//去掉下载配置文件里读取的\r
-				string key = str1 [i].Replace ("\r", "");
+				string line = lines [i].Replace ("\r", "");
 
-                print(key);
+                print(line);
 				
 				// Line format: field 0 is the value, field 1 the key, field 2 the game id. Lines
 				// with fewer than three fields, and entries for this game, are skipped. A
 				// duplicate key throws from Add.
-				string[] strArr = key.Split('|');
-                if (strArr.Length < 3)
+				string[] fields = line.Split('|');
+                if (fields.Length < 3)
                 {
                     continue;
                 }
-                if (strArr[2] != GameManager.GameID)
+                if (fields[2] != GameManager.GameID)
                 {
-                    urlList.Add(strArr[1], strArr[0]);
+                    urlList.Add(fields[1], fields[0]);
                 }
 			}
 
@@ -130,10 +129,7 @@ public class MoreGameManager : MonoBehaviour {
 	//通过配置表去下载图标
 	IEnumerator downLoadImage(string index) {
         string timeDay = System.DateTime.Now.ToString("yyyyMMddHHmmss");
-        string curUrl = GameManager.MoreGameURL + index + ".PNG"+"?v=" + timeDay;
-
-
-        WWW www = new WWW(curUrl);
+        WWW www = new WWW(GameManager.MoreGameURL + index + ".PNG"+"?v=" + timeDay);
 		yield return www;
 
 		Texture2D tex = www.texture;

@@ -1,9 +1,7 @@
 using System.Collections;
-using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using System.Linq;
 using DG.Tweening;
 
 public class uiManager : MonoBehaviour {
@@ -137,8 +135,7 @@ public class uiManager : MonoBehaviour {
         {
             removeAD_btn2.gameObject.SetActive(false);
         }
-        Transform goldText = transform.Find("mask/root/Button_Gold/Text");
-        goldText.GetComponent<Text>().text = "X" + GameManager.GetInstance().getGoldCount();
+        transform.Find("mask/root/Button_Gold/Text").GetComponent<Text>().text = "X" + GameManager.GetInstance().getGoldCount();
 
         // Level 0 shows none of the menu, help or video controls.
         if (GameManager.cur_level == 0)
@@ -418,11 +415,11 @@ public class uiManager : MonoBehaviour {
     {
         for (int i = 0; i < itemRoot.childCount; i++)
         {
-            Transform excel = itemRoot.GetChild(i);
-            excel.Find("daoju").gameObject.SetActive(false);
-            excel.Find("Image_jihuo").gameObject.SetActive(false);
-            excel.GetComponent<Button>().onClick.RemoveAllListeners();
-            excel.name = "item";
+            Transform slot = itemRoot.GetChild(i);
+            slot.Find("daoju").gameObject.SetActive(false);
+            slot.Find("Image_jihuo").gameObject.SetActive(false);
+            slot.GetComponent<Button>().onClick.RemoveAllListeners();
+            slot.name = "item";
         }
     }
 
@@ -434,16 +431,16 @@ public class uiManager : MonoBehaviour {
     {
         itemCount++;
         itemListName.Add(itemName);
-        Transform excel;
+        Transform slot;
         if (itemCount <= 6)
         {
-            excel = itemRoot.GetChild(itemCount - 1);
+            slot = itemRoot.GetChild(itemCount - 1);
         }
         else
         {
-            excel = Instantiate(itemClone);
-            excel.SetParent(itemRoot, false);
-            excel.gameObject.SetActive(true);
+            slot = Instantiate(itemClone);
+            slot.SetParent(itemRoot, false);
+            slot.gameObject.SetActive(true);
         }
         Sprite s;
         // Icons are looked up per level as item<level>/<name>. A missing icon falls back to
@@ -454,23 +451,23 @@ public class uiManager : MonoBehaviour {
             print("没有找到资源,已经加载默认图标，请检查！！！" + itemName);
             s = Resources.Load("default", typeof(Sprite)) as Sprite;
         }
-        excel.name = itemName;
-        GameObject go = excel.Find("daoju").gameObject;
+        slot.name = itemName;
+        GameObject go = slot.Find("daoju").gameObject;
         go.GetComponent<Image>().sprite = s;
-        NewEventInterface.AddOnEvent(excel, selectItem, "ButtononClick");
+        NewEventInterface.AddOnEvent(slot, selectItem, "ButtononClick");
         go.SetActive(true);
-        int num = 0;
+        int slotCount = 0;
         // The list is always at least six slots tall. Each slot adds 94 plus 10 of padding, so 8
         // items give 94*8+10 = 762 and 6 or fewer give 574.
         if (itemRoot.childCount < 7)
         {
-            num = 6;
+            slotCount = 6;
         }
         else
         {
-            num = itemCount;
+            slotCount = itemCount;
         }
-        itemRoot.gameObject.GetComponent<RectTransform>().sizeDelta = new Vector2(0, 94 * num + 10);
+        itemRoot.gameObject.GetComponent<RectTransform>().sizeDelta = new Vector2(0, 94 * slotCount + 10);
     }
     public void addItem(string itemName)
     {
@@ -519,19 +516,19 @@ public class uiManager : MonoBehaviour {
                 }
             }
         }
-        int num1 = 0;
+        int slotCount = 0;
         // Once the bar fits in six slots it no longer scrolls, so the list is moved back to the
         // top.
         if (itemRoot.childCount < 7)
         {
-            num1 = 6;
+            slotCount = 6;
             itemRoot.localPosition = new Vector3(itemRoot.localPosition.x, 0,0);
         }
         else
         {
-            num1 = itemCount;
+            slotCount = itemCount;
         }
-        itemRoot.gameObject.GetComponent<RectTransform>().sizeDelta = new Vector2(0, 94 *num1 + 10);
+        itemRoot.gameObject.GetComponent<RectTransform>().sizeDelta = new Vector2(0, 94 *slotCount + 10);
         // The removed item may be the one the look button was showing, so that button is hidden.
         heidLookItem();
     }
@@ -542,20 +539,20 @@ public class uiManager : MonoBehaviour {
     /// </summary>
     void addItem1(string itemName, int index)
     {
-        Transform excel;
+        Transform slot;
         if (index < 6)
         {
-            excel = itemRoot.GetChild(index);
+            slot = itemRoot.GetChild(index);
         }
         else if (itemRoot.GetChild(index) == null)
         {
-            excel = Instantiate(itemClone);
-            excel.SetParent(itemRoot, false);
-            excel.gameObject.SetActive(true);
+            slot = Instantiate(itemClone);
+            slot.SetParent(itemRoot, false);
+            slot.gameObject.SetActive(true);
         }
         else
         {
-            excel = itemRoot.GetChild(index);
+            slot = itemRoot.GetChild(index);
         }
         Sprite s;
         s = Resources.Load("item" + GameManager.cur_level + "/" + itemName, typeof(Sprite)) as Sprite;
@@ -564,10 +561,10 @@ public class uiManager : MonoBehaviour {
             print("没有找到资源,已经加载默认图标，请检查！！！" + itemName);
             s = Resources.Load("default", typeof(Sprite)) as Sprite;
         }
-        excel.name = itemName;
-        GameObject go = excel.Find("daoju").gameObject;
+        slot.name = itemName;
+        GameObject go = slot.Find("daoju").gameObject;
         go.GetComponent<Image>().sprite = s;
-        NewEventInterface.AddOnEvent(excel, selectItem, "ButtononClick");
+        NewEventInterface.AddOnEvent(slot, selectItem, "ButtononClick");
         go.SetActive(true);
     }
     public void updataItemList()
@@ -584,22 +581,22 @@ public class uiManager : MonoBehaviour {
         {
             DestroyImmediate(itemRoot.GetChild(0).gameObject);
         }
-        int num = 0;
+        int slotCount = 0;
         if (item_count < 7)//设置背包长度
         {
-            num = 6;
+            slotCount = 6;
         }
         else
         {
-            num = item_count;
+            slotCount = item_count;
         }
-        for (int i = 0; i < num; i++)
+        for (int i = 0; i < slotCount; i++)
         {
             Transform go = Instantiate(itemClone);
             go.SetParent(itemRoot, false);
             go.gameObject.SetActive(true);
         }
-        itemRoot.gameObject.GetComponent<RectTransform>().sizeDelta = new Vector2(0, 94 * num + 10);
+        itemRoot.gameObject.GetComponent<RectTransform>().sizeDelta = new Vector2(0, 94 * slotCount + 10);
     }
     /// <summary>
     /// 清除选中物体
@@ -610,8 +607,8 @@ public class uiManager : MonoBehaviour {
         int child_count = itemRoot.childCount;
         for (int i = 0; i < child_count; i++)
         {
-            Transform excel = itemRoot.GetChild(i);
-            excel.Find("Image_jihuo").gameObject.SetActive(false);
+            Transform slot = itemRoot.GetChild(i);
+            slot.Find("Image_jihuo").gameObject.SetActive(false);
         }
     }
     /// <summary>
@@ -650,8 +647,8 @@ public class uiManager : MonoBehaviour {
         int child_count = itemRoot.childCount;
         for (int i = 0; i < child_count; i++)
         {
-            Transform excel = itemRoot.GetChild(i);
-            excel.Find("Image_jihuo").gameObject.SetActive(false);
+            Transform slot = itemRoot.GetChild(i);
+            slot.Find("Image_jihuo").gameObject.SetActive(false);
         }
         if (tr != null)
         {
@@ -686,8 +683,7 @@ public class uiManager : MonoBehaviour {
             return;
         }
         //复制出一个物体 出现在点击物体的位置
-        GameObject newOBJ = GameObject.Instantiate(item.gameObject, item.position, item.rotation, item.parent);
-        item = newOBJ.transform;
+        item = GameObject.Instantiate(item.gameObject, item.position, item.rotation, item.parent).transform;
         item.SetParent(transform, true);
         item.gameObject.SetActive(true);
         item.GetComponent<Image>().material=null;
@@ -741,7 +737,7 @@ public class uiManager : MonoBehaviour {
             closePanel(showOBJ6);
             if (showOBJ6 == null || !showOBJ6.gameObject.activeSelf)
             {
-                showOBJ6 = (GameObject)PanelManager.GetInstance().Load("", "Event_Look");
+                showOBJ6 = PanelManager.GetInstance().Load("", "Event_Look");
             }
             showOBJ6.SendMessage("show");
         }
@@ -750,7 +746,7 @@ public class uiManager : MonoBehaviour {
             closePanel(showOBJ7);
             if (showOBJ7 == null || !showOBJ7.gameObject.activeSelf)
             {
-                showOBJ7 = (GameObject)PanelManager.GetInstance().Load("ComonPanel/", "Event_g5_tuzi_LookItem");
+                showOBJ7 = PanelManager.GetInstance().Load("ComonPanel/", "Event_g5_tuzi_LookItem");
             }
         }
     }
@@ -771,7 +767,7 @@ public class uiManager : MonoBehaviour {
             closePanel(zhiOBJ);
             if (zhiOBJ == null || !zhiOBJ.gameObject.activeSelf) 
             {
-                zhiOBJ = (GameObject)PanelManager.GetInstance().Load("", "Event_zhi");
+                zhiOBJ = PanelManager.GetInstance().Load("", "Event_zhi");
             }
             zhiOBJ.SendMessage("show");
         }
