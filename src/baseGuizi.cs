@@ -1,7 +1,5 @@
-using System;
 using DG.Tweening;
 using UnityEngine;
-using UnityEngine.Audio;
 using UnityEngine.UI;
 
 public class baseGuizi : MonoBehaviour
@@ -547,8 +545,7 @@ public class baseGuizi : MonoBehaviour
 		bool passD;
 		if (checkTrans1 != "")
 		{
-			Transform tmpTrans = PanelManager.GetInstance().GetPanel(checkTrans1);
-			passA = this.getbool(tmpTrans, checkbool1);
+			passA = this.getbool(PanelManager.GetInstance().GetPanel(checkTrans1), checkbool1);
 		}
 		else
 		{
@@ -557,8 +554,7 @@ public class baseGuizi : MonoBehaviour
 
 		if (checkTrans2 != "")
 		{
-			Transform tmpTrans = PanelManager.GetInstance().GetPanel(checkTrans2);
-			passB = this.getbool(tmpTrans, checkbool2);
+			passB = this.getbool(PanelManager.GetInstance().GetPanel(checkTrans2), checkbool2);
 		}
 		else
 		{
@@ -567,8 +563,7 @@ public class baseGuizi : MonoBehaviour
 
 		if (checkTrans3 != "")
 		{
-			Transform tmpTrans = PanelManager.GetInstance().GetPanel(checkTrans3);
-			passC = this.getbool(tmpTrans, checkbool3);
+			passC = this.getbool(PanelManager.GetInstance().GetPanel(checkTrans3), checkbool3);
 		}
 		else
 		{
@@ -577,8 +572,7 @@ public class baseGuizi : MonoBehaviour
 
 		if (checkTrans4 != "")
 		{
-			Transform tmpTrans = PanelManager.GetInstance().GetPanel(checkTrans4);
-			passD = this.getbool(tmpTrans, checkbool4);
+			passD = this.getbool(PanelManager.GetInstance().GetPanel(checkTrans4), checkbool4);
 		}
 		else
 		{
@@ -738,8 +732,8 @@ public class baseGuizi : MonoBehaviour
 		if (完成后要打开的OBJ != null)
 		{
 			完成后要打开的OBJ.gameObject.SetActive(true);
-			string tmp1 = "";
-			string tmp2 = "";
+			string openedGuiziName = "";
+			string openedInfoKey = "";
 			//子节点柜子保存打开状态
 			if (完成后要打开的OBJ.GetComponent<baseGuizi>() != null)
 			{
@@ -754,8 +748,8 @@ public class baseGuizi : MonoBehaviour
 					完成后要打开的OBJ.GetComponent<Image>().DOFade(0.6f, 0.4f);
 					完成后要打开的OBJ.transform.DOScale(1, 0.5f).SetEase(Ease.OutBack);
 				}
-				tmp1 = 完成后要打开的OBJ.GetComponent<baseGuizi>().GuiziName;
-				tmp2 = 完成后要打开的OBJ.GetComponent<baseGuizi>().saveOpenInfoKey;
+				openedGuiziName = 完成后要打开的OBJ.GetComponent<baseGuizi>().GuiziName;
+				openedInfoKey = 完成后要打开的OBJ.GetComponent<baseGuizi>().saveOpenInfoKey;
 				if (完成后要打开的OBJ.GetComponent<baseGuizi>().playAudio){
 					if (完成后要打开的OBJ.GetComponent<baseGuizi>().openVoice != ""){
 						audioManager.GetInstance().PlaySoundEffect("music/" + 完成后要打开的OBJ.GetComponent<baseGuizi>().openVoice);
@@ -766,20 +760,20 @@ public class baseGuizi : MonoBehaviour
 			}
 			// Open state is saved under this panel's level and scene, not the follow-up panel's
 			// own fields.
-			if (tmp1 != "")
+			if (openedGuiziName != "")
 			{
-				SQLManager.GetInstance().ChangeGuiZiState(tmp1, LevelInGame, sceneInGame, true);
+				SQLManager.GetInstance().ChangeGuiZiState(openedGuiziName, LevelInGame, sceneInGame, true);
 			}
-			if (tmp2 != "")
+			if (openedInfoKey != "")
 			{
-				SQLManager.GetInstance().ChangeOPState(tmp2, LevelInGame, sceneInGame, true);
+				SQLManager.GetInstance().ChangeOPState(openedInfoKey, LevelInGame, sceneInGame, true);
 			}
 		}
 		if (完成后要打开的OBJ2 != null)
 		{
 			完成后要打开的OBJ2.gameObject.SetActive(true);
-			string tmp1 = "";
-			string tmp2 = "";
+			string openedGuiziName = "";
+			string openedInfoKey = "";
 			if (完成后要打开的OBJ2.GetComponent<baseGuizi>() != null)
 			{
 				if (完成后要打开的OBJ2.GetComponent<baseGuizi>().isCanClose ||
@@ -790,8 +784,8 @@ public class baseGuizi : MonoBehaviour
 					完成后要打开的OBJ2.GetComponent<Image>().DOFade(0.6f, 0.4f);
 					完成后要打开的OBJ2.transform.DOScale(1, 0.5f).SetEase(Ease.OutBack);
 				}
-				tmp1 = 完成后要打开的OBJ2.GetComponent<baseGuizi>().GuiziName;
-				tmp2 = 完成后要打开的OBJ2.GetComponent<baseGuizi>().saveOpenInfoKey;
+				openedGuiziName = 完成后要打开的OBJ2.GetComponent<baseGuizi>().GuiziName;
+				openedInfoKey = 完成后要打开的OBJ2.GetComponent<baseGuizi>().saveOpenInfoKey;
 				if (完成后要打开的OBJ2.GetComponent<baseGuizi>().playAudio)
 				{
 					if (完成后要打开的OBJ2.GetComponent<baseGuizi>().openVoice != "")
@@ -804,20 +798,20 @@ public class baseGuizi : MonoBehaviour
 					}
 				}
 			}
-			if (tmp1 != "")
+			if (openedGuiziName != "")
 			{
-				SQLManager.GetInstance().ChangeGuiZiState(tmp1, LevelInGame, sceneInGame, true);
+				SQLManager.GetInstance().ChangeGuiZiState(openedGuiziName, LevelInGame, sceneInGame, true);
 			}
-			if (tmp2 != "")
+			if (openedInfoKey != "")
 			{
-				SQLManager.GetInstance().ChangeOPState(tmp2, LevelInGame, sceneInGame, true);
+				SQLManager.GetInstance().ChangeOPState(openedInfoKey, LevelInGame, sceneInGame, true);
 			}
 		}
 		if (完成后要打开的OBJ3 != null)
 		{
 			完成后要打开的OBJ3.gameObject.SetActive(true);
-			string tmp1 = "";
-			string tmp2 = "";
+			string openedGuiziName = "";
+			string openedInfoKey = "";
 
 			if (完成后要打开的OBJ3.GetComponent<baseGuizi>() != null)
 			{
@@ -829,8 +823,8 @@ public class baseGuizi : MonoBehaviour
 					完成后要打开的OBJ3.GetComponent<Image>().DOFade(0.6f, 0.4f);
 					完成后要打开的OBJ3.transform.DOScale(1, 0.5f).SetEase(Ease.OutBack);
 				}
-				tmp1 = 完成后要打开的OBJ3.GetComponent<baseGuizi>().GuiziName;
-				tmp2 = 完成后要打开的OBJ3.GetComponent<baseGuizi>().saveOpenInfoKey;
+				openedGuiziName = 完成后要打开的OBJ3.GetComponent<baseGuizi>().GuiziName;
+				openedInfoKey = 完成后要打开的OBJ3.GetComponent<baseGuizi>().saveOpenInfoKey;
 				if (完成后要打开的OBJ3.GetComponent<baseGuizi>().playAudio)
 				{
 					if (完成后要打开的OBJ3.GetComponent<baseGuizi>().openVoice != "")
@@ -844,13 +838,13 @@ public class baseGuizi : MonoBehaviour
 				}
 			}
 
-			if (tmp1 != "")
+			if (openedGuiziName != "")
 			{
-				SQLManager.GetInstance().ChangeGuiZiState(tmp1, LevelInGame, sceneInGame, true);
+				SQLManager.GetInstance().ChangeGuiZiState(openedGuiziName, LevelInGame, sceneInGame, true);
 			}
-			if (tmp2 != "")
+			if (openedInfoKey != "")
 			{
-				SQLManager.GetInstance().ChangeOPState(tmp2, LevelInGame, sceneInGame, true);
+				SQLManager.GetInstance().ChangeOPState(openedInfoKey, LevelInGame, sceneInGame, true);
 			}
 		}
 		if (完成后要关闭的OBJ != null)
@@ -1116,7 +1110,7 @@ public class baseGuizi : MonoBehaviour
 	/// Unlike OtherCheck, this passes the whole item string as one name without splitting it on
 	/// commas.
 	/// </summary>
-	void addItem(int id, object obj)
+	void destroyOverItem(int id, object obj)
 	{
 		gameSceneManager.instance.useItem(overDesotryItemName, true);
 	}

@@ -44,12 +44,12 @@ public class canOpen_closeGuiziRoot : baseGuizi {
 
     void initChildRoot() {
         for (int i = 0; i < root.childCount; i++) {
-            baseGuizi open = root.GetChild(i).GetComponent<baseGuizi>();
-            if (open != null) {
+            baseGuizi childGuizi = root.GetChild(i).GetComponent<baseGuizi>();
+            if (childGuizi != null) {
                 // Children with an empty key are left as placed in the scene; the rest take their
                 // saved state or their own DefaultValue.
-                if (open.saveOpenInfoKey != "") {
-                    if (SQLManager.GetInstance().GetOPState(open.saveOpenInfoKey, LevelInGame, sceneInGame, open.DefaultValue)) {
+                if (childGuizi.saveOpenInfoKey != "") {
+                    if (SQLManager.GetInstance().GetOPState(childGuizi.saveOpenInfoKey, LevelInGame, sceneInGame, childGuizi.DefaultValue)) {
                         root.GetChild(i).gameObject.SetActive(true);
                     }
                     else {

@@ -1,5 +1,3 @@
-using DG.Tweening;
-using UnityEngine.UI;
 using UnityEngine;
 /// <summary>
 /// Counter puzzle: three bars with a fixed start of 2, 5, 4 lit segments; the buttons shift the
@@ -14,9 +12,9 @@ public class g1_btnClickGame : baseGuizi
     Transform root2;
     Transform root3;
     Transform reStartBtn;
-    int start1;
-    int start2;
-    int start3;
+    int count1;
+    int count2;
+    int count3;
     bool isInit;
     // Use this for initialization
     void Start()
@@ -47,9 +45,9 @@ public class g1_btnClickGame : baseGuizi
     }
     void init()
     {
-        start1 = 2;
-        start2 = 5;
-        start3 = 4;
+        count1 = 2;
+        count2 = 5;
+        count3 = 4;
         changeValue();
     }
     void changeValue()
@@ -66,17 +64,17 @@ public class g1_btnClickGame : baseGuizi
         {
             root3.GetChild(i).gameObject.SetActive(false);
         }
-        // Each count must not exceed its root's child count, since the first start children are
+        // Each count must not exceed its root's child count, since the first countN children are
         // lit by index.
-        for (int i = 0; i < start1; i++)
+        for (int i = 0; i < count1; i++)
         {
             root1.GetChild(i).gameObject.SetActive(true);
         }
-        for (int i = 0; i < start2; i++)
+        for (int i = 0; i < count2; i++)
         {
             root2.GetChild(i).gameObject.SetActive(true);
         }
-        for (int i = 0; i < start3; i++)
+        for (int i = 0; i < count3; i++)
         {
             root3.GetChild(i).gameObject.SetActive(true);
         }
@@ -86,7 +84,7 @@ public class g1_btnClickGame : baseGuizi
         audioManager.GetInstance().PlaySoundEffect("music/btnCommon");
         if (tr == btn1)
         {
-            // Each step is clamped to 0 to 6, e.g. start1 at 5 plus three adds gives 6, not 8.
+            // Each step is clamped to 0 to 6, e.g. count1 at 5 plus three adds gives 6, not 8.
             addNumb(1);
             addNumb(1);
             addNumb(1);
@@ -107,13 +105,13 @@ public class g1_btnClickGame : baseGuizi
         }
         else if (tr == reStartBtn)
         {
-            start1 = 2;
-            start2 = 5;
-            start3 = 4;
+            count1 = 2;
+            count2 = 5;
+            count3 = 4;
         }
         changeValue();
         // There is no solved flag, so each later press that leaves 4, 2, 4 asks to open again.
-        if (start1 == 4 && start2 == 2 && start3 == 4)
+        if (count1 == 4 && count2 == 2 && count3 == 4)
         {
             if (GetCanOp())
             {
@@ -126,21 +124,21 @@ public class g1_btnClickGame : baseGuizi
         switch (numbIndex)
         {
             case 1:
-                if (start1 < 6)
+                if (count1 < 6)
                 {
-                    start1++;
+                    count1++;
                 }
                 break;
             case 2:
-                if (start2 < 6)
+                if (count2 < 6)
                 {
-                    start2++;
+                    count2++;
                 }
                 break;
             case 3:
-                if (start3 < 6)
+                if (count3 < 6)
                 {
-                    start3++;
+                    count3++;
                 }
                 break;
             default:
@@ -152,21 +150,21 @@ public class g1_btnClickGame : baseGuizi
         switch (numbIndex)
         {
             case 1:
-                if (start1 > 0)
+                if (count1 > 0)
                 {
-                    start1--;
+                    count1--;
                 }
                 break;
             case 2:
-                if (start2 > 0)
+                if (count2 > 0)
                 {
-                    start2--;
+                    count2--;
                 }
                 break;
             case 3:
-                if (start3 > 0)
+                if (count3 > 0)
                 {
-                    start3--;
+                    count3--;
                 }
                 break;
             default:

@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI;
 using DG.Tweening;
 /// <summary>
 /// Item slot: dragging the selected item named useItemName onto the click area places it for good;
@@ -66,11 +65,11 @@ public class g1_fanshu : baseGuizi
             if (go != null && useItemName == go.name)
             {
                 Transform tr = go.transform.Find("daoju");
-                Transform ItemClone = Instantiate(tr, tr.position, tr.rotation, uiManager.instance.transform) as Transform;
+                Transform ItemClone = Instantiate(tr, tr.position, tr.rotation, uiManager.instance.transform);
                 ItemClone.SetParent(transform, false);
                 // The slot child with the item's name is shown and hasZhi is set only after the
                 // 0.5 s flight.
-                timerManager.GetInstance().addTimer(0.5f, op11, itemRoot.Find(go.name));
+                timerManager.GetInstance().addTimer(0.5f, onFlyOver, itemRoot.Find(go.name));
                 ItemClone.DOLocalMove(clickBtn.localPosition, 0.5f).OnKill(() =>
                 {
                     DestroyObject(ItemClone.gameObject);
@@ -106,9 +105,9 @@ public class g1_fanshu : baseGuizi
     /// <summary>
     /// The state must be the slot's Transform passed to addTimer.
     /// </summary>
-    void op11(int id, System.Object tr1)
+    void onFlyOver(int id, System.Object slot)
     {
-        ((Transform)tr1).gameObject.SetActive(true);
+        ((Transform)slot).gameObject.SetActive(true);
         hasZhi = true;
     }
 }

@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections;
 using DG.Tweening;
 using UnityEngine.UI;
 
@@ -56,9 +55,7 @@ public class putItem_op_xwj : baseGuizi
     /// </summary>
     bool canUseItem()
     {
-        Transform trans =  PanelManager.GetInstance().GetPanel(checkTrans1);
-
-        if(getbool(trans,checkbool1))
+        if(getbool(PanelManager.GetInstance().GetPanel(checkTrans1),checkbool1))
         {
             return false;   
         }
@@ -101,7 +98,7 @@ public class putItem_op_xwj : baseGuizi
                     ItemClone.SetParent(transform, true);
                     // The 0.5 s delay matches the flight tween, so the slot appears as the clone
                     // lands. itemRoot needs a child with the item's exact name.
-                    timerManager.GetInstance().addTimer(0.5f, op11, itemRoot.Find(selectOBJ.name));
+                    timerManager.GetInstance().addTimer(0.5f, onFlyOver, itemRoot.Find(selectOBJ.name));
                     // The clone is destroyed when its tween is killed, and DOTween kills a
                     // finished tween by default.
                     ItemClone.DOLocalMove(click_btn.localPosition, 0.5f).OnKill(delegate ()
@@ -138,7 +135,7 @@ public class putItem_op_xwj : baseGuizi
                 if (!putFlyAnim)
                 {
                     // The instant path completes when every itemRoot child is active. The flying
-                    // path checks completion in op11 instead.
+                    // path checks completion in onFlyOver instead.
                     if(checkIsOk())
                     {
                         if (animPut)
@@ -178,21 +175,20 @@ public class putItem_op_xwj : baseGuizi
     }
 
     /// <summary>
-    /// Timer callback; tr1 is the slot Transform passed from Click. After a 0.3 s fade the slot
+    /// Timer callback; slot is the slot Transform passed from Click. After a 0.3 s fade the slot
     /// hides again and the evidence is recorded under a PlayerPrefs key and event name per slide.
     /// Unlisted names record nothing.
     /// </summary>
-    void op11(int id,object tr1)
+    void onFlyOver(int id,object slot)
     {
-        Transform tr = (Transform)tr1;
+        Transform tr = (Transform)slot;
         tr.gameObject.SetActive(true);
         if (animPut && tr.GetComponent<Image>() != null)
         {
             tr.GetComponent<Image>().DOFade(1, 0.3f).OnKill(delegate ()
             {
                 tr.gameObject.SetActive(false);
-                string str = tr.name;
-                switch (str)
+                switch (tr.name)
                 {
                     case "g1_bolipian_xueye_hailun":
                         PlayerPrefs.SetInt("g1_blq_1", 1);

@@ -1,4 +1,3 @@
-using System;
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
@@ -179,21 +178,21 @@ public class scenePanel_common : MonoBehaviour
         foreach (Transform button in buttons)
         {
             // Every button is sent to Click, which tells them apart by reference.
-            NewEventInterface.AddOnEvent(button, new NewEventInterface.callBC(Click), "onClick");
+            NewEventInterface.AddOnEvent(button, Click, "onClick");
         }
         // Items lying loose in the scene, and those in its opened cabinets, are picked up with a
         // click.
         Transform getItemRoot = transform.Find("getItemRoot");
         for (int i = 0; i < getItemRoot.childCount; i++)
         {
-            NewEventInterface.AddOnEvent(getItemRoot.GetChild(i), new NewEventInterface.callBC(getItemClick), "onClick");
+            NewEventInterface.AddOnEvent(getItemRoot.GetChild(i), getItemClick, "onClick");
         }
         Transform openGuiziRoot = transform.Find("openGuiziRoot");
         for (int y = 0; y < openGuiziRoot.childCount; y++)
         {
             for (int z = 0; z < openGuiziRoot.GetChild(y).childCount; z++)
             {
-                NewEventInterface.AddOnEvent(openGuiziRoot.GetChild(y).GetChild(z), new NewEventInterface.callBC(getItemClick), "onClick");
+                NewEventInterface.AddOnEvent(openGuiziRoot.GetChild(y).GetChild(z), getItemClick, "onClick");
             }
         }
 
@@ -261,9 +260,8 @@ public class scenePanel_common : MonoBehaviour
         for (int i = 1; i < 22; i++)
         {
             int num = SQLManager.GetInstance().GetOverGuiZi(GameManager.cur_level, Cur_scene, i);
-            int a = SQLManager.GetInstance().GetOverGuiZi(GameManager.cur_level, Cur_scene, i);
             bool b = false;
-            if (a == 1)
+            if (num == 1)
             {
                 b = true;
             }
@@ -307,9 +305,9 @@ public class scenePanel_common : MonoBehaviour
 
 
                 
-                    bool a = SQLManager.GetInstance().GetGetItemState(openGuiziRoot.GetChild(y).GetChild(z).name,GameManager.cur_level);
+                    bool pickedUp = SQLManager.GetInstance().GetGetItemState(openGuiziRoot.GetChild(y).GetChild(z).name,GameManager.cur_level);
 
-                if(!a)
+                if(!pickedUp)
                 {
                     openGuiziRoot.GetChild(y).GetChild(z).gameObject.SetActive(true);
 
@@ -364,9 +362,9 @@ public class scenePanel_common : MonoBehaviour
                 {
                     for (int b = 0; b < getItemRoot.childCount; b++)
                     {
-                        bool a = SQLManager.GetInstance().GetGetItemState(getItemRoot.GetChild(b).name, GameManager.cur_level);
+                        bool pickedUp = SQLManager.GetInstance().GetGetItemState(getItemRoot.GetChild(b).name, GameManager.cur_level);
 
-                        if (!a)
+                        if (!pickedUp)
                         {
                             getItemRoot.GetChild(b).gameObject.SetActive(true);
                         }
@@ -516,18 +514,18 @@ public class scenePanel_common : MonoBehaviour
     /// </summary>
     private string GetItemIndex(string str)
     {
-        string[] a = str.Split(new char[]
+        string[] parts = str.Split(new char[]
         {
             '_'
         });
         string result = "";
-        if (a.Length > 1)
+        if (parts.Length > 1)
         {
-            result = a[1];
+            result = parts[1];
         }
         else
         {
-            result = a[0];
+            result = parts[0];
         }
         return result;
     }
