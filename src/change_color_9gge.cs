@@ -92,10 +92,10 @@ public class change_color_9gge : baseGuizi {
     }
 
     void changeState(string str) {
-        Transform ss = LightRoot.Find(str);
-        Transform ss1 = extinctRoot.Find(str);
-        ss.gameObject.SetActive(!ss.gameObject.activeSelf);
-        ss1.gameObject.SetActive(!ss1.gameObject.activeSelf);
+        Transform lightCell = LightRoot.Find(str);
+        Transform extinctCell = extinctRoot.Find(str);
+        lightCell.gameObject.SetActive(!lightCell.gameObject.activeSelf);
+        extinctCell.gameObject.SetActive(!extinctCell.gameObject.activeSelf);
     }
 
     void check() {
@@ -113,11 +113,11 @@ public class change_color_9gge : baseGuizi {
 
     void changeOther(int index) {
         // The cell above, for example 5 gives 2; rows 1 to 3 give no cell.
-        int overIndex = index - 3;
-        if (overIndex > 0 && overIndex < 10) {
-            changeState((overIndex) + "");
+        int neighbour = index - 3;
+        if (neighbour > 0 && neighbour < 10) {
+            changeState((neighbour) + "");
         }
-        overIndex = index - 1;
+        neighbour = index - 1;
         // Cells 1, 4 and 7 are the left column and have no left neighbour.
         switch (index) {
             case 1:
@@ -127,12 +127,12 @@ public class change_color_9gge : baseGuizi {
             case 7:
                 break;
             default:
-                if ((overIndex >= 1 && overIndex <= 3) || (overIndex >= 4 && overIndex <= 6) || (overIndex >= 7 && overIndex <= 9)) {
-                    changeState((overIndex) + "");
+                if ((neighbour >= 1 && neighbour <= 3) || (neighbour >= 4 && neighbour <= 6) || (neighbour >= 7 && neighbour <= 9)) {
+                    changeState((neighbour) + "");
                 }
                 break;
         }
-        overIndex = index + 1;
+        neighbour = index + 1;
         // Cells 3, 6 and 9 are the right column and have no right neighbour.
         switch (index) {
             case 3:
@@ -142,15 +142,15 @@ public class change_color_9gge : baseGuizi {
             case 9:
                 break;
             default:
-                if ((overIndex >= 1 && overIndex <= 3) || (overIndex >= 4 && overIndex <= 6) || (overIndex >= 7 && overIndex <= 9)) {
-                    changeState((overIndex) + "");
+                if ((neighbour >= 1 && neighbour <= 3) || (neighbour >= 4 && neighbour <= 6) || (neighbour >= 7 && neighbour <= 9)) {
+                    changeState((neighbour) + "");
                 }
                 break;
         }
         // The cell below, for example 5 gives 8; results over 9 are ignored.
-        overIndex = index + 3;
-        if (overIndex > 0 && overIndex < 10) {
-            changeState((overIndex) + "");
+        neighbour = index + 3;
+        if (neighbour > 0 && neighbour < 10) {
+            changeState((neighbour) + "");
         }
     }
 

@@ -1,6 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI;
-using DG.Tweening;
 /// <summary>
 /// Toggle grid solved when the lit set matches Answerstr or Answerstr1 exactly, with no extra cells
 /// lit.
@@ -20,19 +18,19 @@ public class change_color_g5 : baseGuizi {
     Transform btn9;
     public string Answerstr;
     public string Answerstr1;
-    string[] st;
-    string[] st1;
+    string[] answerCells;
+    string[] answerCells1;
     bool isPass;
     void Start() {
         LightRoot = transform.Find("dianLiangRoot");
         if (Answerstr != "") {
             // Answers are comma-separated child names under dianLiangRoot, for example "1,5,9".
-            st = Answerstr.Split(',');
+            answerCells = Answerstr.Split(',');
 
         }
 
         if (Answerstr1 != "") {
-            st1 = Answerstr1.Split(',');
+            answerCells1 = Answerstr1.Split(',');
         }
     }
 
@@ -49,21 +47,21 @@ public class change_color_g5 : baseGuizi {
     }
 
     void changeState(string str) {
-        Transform ss = LightRoot.Find(str);
-        ss.gameObject.SetActive(!ss.gameObject.activeSelf);
+        Transform cell = LightRoot.Find(str);
+        cell.gameObject.SetActive(!cell.gameObject.activeSelf);
     }
 
     bool isOK() {
         for (int i = 0; i < LightRoot.childCount; i++) {
             // Fails if any lit cell is not in the answer.
-            if (LightRoot.GetChild(i).gameObject.activeSelf && System.Array.IndexOf(st, LightRoot.GetChild(i).name) == -1) {
+            if (LightRoot.GetChild(i).gameObject.activeSelf && System.Array.IndexOf(answerCells, LightRoot.GetChild(i).name) == -1) {
                 return false;
             }
         }
 
         // Fails if any answer cell is dark; each name in the answer must exist as a child.
-        for (int i = 0; i < st.Length; i++) {
-            if (!LightRoot.Find(st[i]).gameObject.activeSelf) {
+        for (int i = 0; i < answerCells.Length; i++) {
+            if (!LightRoot.Find(answerCells[i]).gameObject.activeSelf) {
                 return false;
             }
         }
@@ -78,13 +76,13 @@ public class change_color_g5 : baseGuizi {
         }
 
         for (int i = 0; i < LightRoot.childCount; i++) {
-            if (LightRoot.GetChild(i).gameObject.activeSelf && System.Array.IndexOf(st1, LightRoot.GetChild(i).name) == -1) {
+            if (LightRoot.GetChild(i).gameObject.activeSelf && System.Array.IndexOf(answerCells1, LightRoot.GetChild(i).name) == -1) {
                 return false;
             }
         }
 
-        for (int i = 0; i < st1.Length; i++) {
-            if (!LightRoot.Find(st1[i]).gameObject.activeSelf) {
+        for (int i = 0; i < answerCells1.Length; i++) {
+            if (!LightRoot.Find(answerCells1[i]).gameObject.activeSelf) {
                 return false;
             }
         }

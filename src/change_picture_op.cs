@@ -1,6 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI;
-using DG.Tweening;
 
 /// <summary>
 /// Picture combination lock: each of up to nine dials cycles through images 1 to MAXImage, and the
@@ -144,7 +142,7 @@ public class Change_picture_op : baseGuizi {
     }
 
     public void Click1(Transform tr) {
-        GameObject balObj = tr.gameObject;
+        GameObject go = tr.gameObject;
         if (tr == item_btn1) {
             lock1++;
             // Wraps after the last image, for example with MAXImage 4 the order is 3, 4, 1. A
@@ -152,63 +150,63 @@ public class Change_picture_op : baseGuizi {
             if (lock1 == MAXImage + 1) {
                 lock1 = 1;
             }
-            changePassWord(balObj, lock1);
+            changePassWord(go, lock1);
         }
         else if (tr == item_btn2) {
             lock2++;
             if (lock2 == MAXImage + 1) {
                 lock2 = 1;
             }
-            changePassWord(balObj, lock2);
+            changePassWord(go, lock2);
         }
         else if (tr == item_btn3) {
             lock3++;
             if (lock3 == MAXImage + 1) {
                 lock3 = 1;
             }
-            changePassWord(balObj, lock3);
+            changePassWord(go, lock3);
         }
         else if (tr == item_btn4) {
             lock4++;
             if (lock4 == MAXImage + 1) {
                 lock4 = 1;
             }
-            changePassWord(balObj, lock4);
+            changePassWord(go, lock4);
         }
         else if (tr == item_btn5) {
             lock5++;
             if (lock5 == MAXImage + 1) {
                 lock5 = 1;
             }
-            changePassWord(balObj, lock5);
+            changePassWord(go, lock5);
         }
         else if (tr == item_btn6) {
             lock6++;
             if (lock6 == MAXImage + 1) {
                 lock6 = 1;
             }
-            changePassWord(balObj, lock6);
+            changePassWord(go, lock6);
         }
         else if (tr == item_btn7) {
             lock7++;
             if (lock7 == MAXImage + 1) {
                 lock7 = 1;
             }
-            changePassWord(balObj, lock7);
+            changePassWord(go, lock7);
         }
         else if (tr == item_btn8) {
             lock8++;
             if (lock8 == MAXImage + 1) {
                 lock8 = 1;
             }
-            changePassWord(balObj, lock8);
+            changePassWord(go, lock8);
         }
         else if (tr == item_btn9) {
             lock9++;
             if (lock9 == MAXImage + 1) {
                 lock9 = 1;
             }
-            changePassWord(balObj, lock9);
+            changePassWord(go, lock9);
         }
     }
 

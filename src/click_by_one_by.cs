@@ -8,11 +8,11 @@ public class click_by_one_by : baseGuizi {
     public string Answerstr;
     string nextNumb;
     int index;
-    string[] st;
+    string[] answerDigits;
     bool isOver;
     void Start() {
         if (Answerstr != "") {
-            st = Answerstr.Split(',');
+            answerDigits = Answerstr.Split(',');
             index = 0;
         }
     }
@@ -105,10 +105,10 @@ public class click_by_one_by : baseGuizi {
 
     bool check(string numb) {
         // Answer entries must parse as integers, so "03" matches "3".
-        if (int.Parse(st[index]) == int.Parse(numb)) {
+        if (int.Parse(answerDigits[index]) == int.Parse(numb)) {
             // After the last digit the method returns false, so the caller resets the index. If
             // GetCanOp fails, the whole code must be entered again.
-            if (index == st.Length - 1) {
+            if (index == answerDigits.Length - 1) {
                 print(11);
                 if (GetCanOp()) {
                     onOpen();

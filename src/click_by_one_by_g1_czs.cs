@@ -10,7 +10,7 @@ public class click_by_one_by_g1_czs : baseGuizi
     public string Answerstr;//答案所有数字
     string nextNumb;
     int index = 0;
-    string[] st;
+    string[] answerDigits;
     bool isOver;
     bool isInit;
     Transform item;
@@ -19,11 +19,10 @@ public class click_by_one_by_g1_czs : baseGuizi
     {
         // With no saved index the default -1 makes this lookup throw, so "rundom_numb" must be
         // saved before this Start runs.
-        int numb = PlayerPrefs.GetInt("rundom_numb", -1);
-        Answerstr = Answerstrs[numb];
+        Answerstr = Answerstrs[PlayerPrefs.GetInt("rundom_numb", -1)];
         if (Answerstr != "")
         {
-            st = Answerstr.Split(',');
+            answerDigits = Answerstr.Split(',');
             index = 0;
         }
         item = transform.Find("item");
@@ -35,7 +34,7 @@ public class click_by_one_by_g1_czs : baseGuizi
     {
         index = 0;
     }
-    void ro(int numb)
+    void rotatePointer(int numb)
     {
         // Digit n turns the pointer to (n-1)*-45 degrees, e.g. 3 gives -90, so eight positions
         // cover a full turn.
@@ -63,7 +62,7 @@ public class click_by_one_by_g1_czs : baseGuizi
         {
             return;
         }
-        ro(int.Parse(go.name));
+        rotatePointer(int.Parse(go.name));
         audioManager.GetInstance().PlaySoundEffect("music/btnCommon");
         // check returns true only on a correct, non-final digit; any other result resets the
         // index, including after the last digit.
@@ -80,13 +79,13 @@ public class click_by_one_by_g1_czs : baseGuizi
 
     }
     /// <summary>
-    /// The answer string must be non-empty, because st is only filled when it is.
+    /// The answer string must be non-empty, because answerDigits is only filled when it is.
     /// </summary>
     bool check(string numb)
     {
-        if (int.Parse(st[index]) == int.Parse(numb))
+        if (int.Parse(answerDigits[index]) == int.Parse(numb))
         {
-            if (index == st.Length - 1)
+            if (index == answerDigits.Length - 1)
             {
                 print(11);
                 if (GetCanOp())

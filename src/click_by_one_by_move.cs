@@ -9,11 +9,11 @@ public class click_by_one_by_move : baseGuizi {
     public string Answerstr;
     string nextNumb;
     int index;
-    string[] st;
+    string[] answerDigits;
     bool isOver;
     void Start() {
         if (Answerstr != "") {
-            st = Answerstr.Split(',');
+            answerDigits = Answerstr.Split(',');
             index = 0;
         }
     }
@@ -108,9 +108,9 @@ public class click_by_one_by_move : baseGuizi {
     }
 
     bool check(string numb) {
-        // Answer entries must parse as integers; Answerstr must be non-empty, or st stays null.
-        if (int.Parse(st[index]) == int.Parse(numb)) {
-            if (index == st.Length - 1) {
+        // Answer entries must parse as integers; Answerstr must be non-empty, or answerDigits stays null.
+        if (int.Parse(answerDigits[index]) == int.Parse(numb)) {
+            if (index == answerDigits.Length - 1) {
                 print(11);
                 if (GetCanOp()) {
                     onOpen();

@@ -14,13 +14,13 @@ public class click_by_one_by_r_g1 : baseGuizi
     public int star1;
     public int star2;
     public int star3;
-    string[] st;
+    string[] answerDigits;
     bool isOver;
     void Start()
     {
         if (Answerstr != "")
         {
-            st = Answerstr.Split(',');
+            answerDigits = Answerstr.Split(',');
             index = 0;
         }
         btn1 = transform.Find("btn/1");
@@ -116,9 +116,9 @@ public class click_by_one_by_r_g1 : baseGuizi
     }
     bool check(string numb)
     {
-        if (int.Parse(st[index]) == int.Parse(numb))
+        if (int.Parse(answerDigits[index]) == int.Parse(numb))
         {
-            if (index == st.Length - 1)
+            if (index == answerDigits.Length - 1)
             {
                 print(11);
                 if (GetCanOp())

@@ -8,7 +8,7 @@ public class move_fk : baseGuizi
     /// <summary>
     /// Solved layout: tile n belongs in cell n, read row by row; tile 9 stands for the empty cell.
     /// </summary>
-    private int[,] btnList;//方块的正确位置
+    private int[,] solvedList;//方块的正确位置
     private int[,] list;//当前的方块位置
     private Transform btnRoot;
     private Transform PosRoot;
@@ -20,7 +20,7 @@ public class move_fk : baseGuizi
     void Start()
     {
         // Both grids start solved; init then shuffles list.
-        btnList = new int[,] { { 1, 2, 3 }, { 4, 5, 6 }, { 7, 8, 9 } };
+        solvedList = new int[,] { { 1, 2, 3 }, { 4, 5, 6 }, { 7, 8, 9 } };
         list = new int[,] { { 1, 2, 3 }, { 4, 5, 6 }, { 7, 8, 9 } };
         btnRoot = this.transform.Find("btnRoot");
         PosRoot = this.transform.Find("posRoot");
@@ -49,12 +49,12 @@ public class move_fk : baseGuizi
     void init()
     {
         PosRoot.Find("9").localPosition = oldPos;
-        ArrayList a = new ArrayList();
+        ArrayList tiles = new ArrayList();
         for (int i = 0; i < 9; i++)
         {
-            a.Add(i + 1);
+            tiles.Add(i + 1);
         }
-        a = RandomSort(a);
+        tiles = RandomSort(tiles);
 
         // Counts inversions among the eight real tiles. On a 3x3 board a layout is solvable only
         // if this count is even, wherever the blank sits.
@@ -63,28 +63,28 @@ public class move_fk : baseGuizi
         {
             for (int j = i + 1; j < 9; j++)
             {
-                if ((int)a[i] != 9 && (int)a[j] != 9 && (int)a[i] > (int)a[j])
+                if ((int)tiles[i] != 9 && (int)tiles[j] != 9 && (int)tiles[i] > (int)tiles[j])
                 {
                     inversions++;
                 }
             }
         }
         // Swapping two adjacent real tiles changes the count by exactly one, making it even. E.g.
-        // a = 9,3,1,... with 3 and 1 inverted: first = 1, second = 2, giving 9,1,3,...
+        // tiles = 9,3,1,... with 3 and 1 inverted: first = 1, second = 2, giving 9,1,3,...
         if (inversions % 2 == 1)
         {
-            int first = (int)a[0] == 9 ? 1 : 0;
-            int second = (int)a[first + 1] == 9 ? first + 2 : first + 1;
-            object temp = a[first];
-            a[first] = a[second];
-            a[second] = temp;
+            int first = (int)tiles[0] == 9 ? 1 : 0;
+            int second = (int)tiles[first + 1] == 9 ? first + 2 : first + 1;
+            object temp = tiles[first];
+            tiles[first] = tiles[second];
+            tiles[second] = temp;
         }
 
         for (int i = 0; i < 3; i++)
         {
             for (int j = 0; j < 3; j++)
             {
-                list[i, j] = (int)a[i * 3 + j];
+                list[i, j] = (int)tiles[i * 3 + j];
             }
         }
 
@@ -101,7 +101,7 @@ public class move_fk : baseGuizi
 
         isInit = true;
 
-        int index = getINdexNumb(9);
+        int index = getCellIndex(9);
 
         if(index == -1)
         {
@@ -113,7 +113,7 @@ public class move_fk : baseGuizi
         PosRoot.Find("9").localPosition = PosRoot.Find((index + 1) + "").localPosition; 
     }
 
-    private int getINdexNumb(int numb)
+    private int getCellIndex(int numb)
     {
         for (int i = 0; i < 3; i++)
         {
@@ -174,9 +174,7 @@ public class move_fk : baseGuizi
         {
             return;
         }
-        int numb = int.Parse(go.name);
-
-        int[] index = GetIndex(numb);
+        int[] index = GetIndex(int.Parse(go.name));
 
         if (index == null)
         {
@@ -213,17 +211,17 @@ public class move_fk : baseGuizi
     /// The tile slides to where marker "9" is (list at target is always 9), and the marker jumps
     /// back to the tile's old spot, so it keeps marking the gap.
     /// </summary>
-    void move1(Transform tr, int[] star, int[] target)
+    void move1(Transform tr, int[] start, int[] target)
     {
         audioManager.GetInstance().PlaySoundEffect("music/btnCommon");
 
         // A tile tapped again mid-slide first lands, so the gap takes its cell's position.
         tr.DOKill(true);
-        Vector3 ov = tr.localPosition;
+        Vector3 tileOldPos = tr.localPosition;
         tr.DOLocalMove(PosRoot.Find(list[target[0], target[1]] + "").localPosition, 0.3f);
-        PosRoot.Find(list[target[0], target[1]] + "").localPosition = ov;
+        PosRoot.Find(list[target[0], target[1]] + "").localPosition = tileOldPos;
 
-        list[star[0], star[1]] = 9;
+        list[start[0], start[1]] = 9;
         list[target[0], target[1]] = int.Parse(tr.name);
         check();
     }
@@ -238,7 +236,7 @@ public class move_fk : baseGuizi
         {
             for (int j = 0; j < 3; j++)
             {
-                if (list[i, j] != btnList[i, j])
+                if (list[i, j] != solvedList[i, j])
                 {
                     return;
                 }
@@ -274,18 +272,18 @@ public class move_fk : baseGuizi
     public ArrayList RandomSort(ArrayList array)
     {
         int length = array.Count;
-        List<int> destaIndex = new List<int>();
+        List<int> usedIndices = new List<int>();
 
         ArrayList newArray = new ArrayList();
 
         System.Random rd = new System.Random();
         int myCount = 0;
-        while (destaIndex.Count < length)
+        while (usedIndices.Count < length)
         {
             int random = rd.Next(0, length);
-            if (!(destaIndex.Contains(random)))
+            if (!(usedIndices.Contains(random)))
             {
-                destaIndex.Add(random);
+                usedIndices.Add(random);
                 newArray.Add(array[random]);
                 ++myCount;
             }
