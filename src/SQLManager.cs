@@ -182,9 +182,9 @@ public class SQLManager : MonoBehaviour
     /// <summary>
     /// Matches whole comma-separated entries only, so "ab" is not found in "a,abc".
     /// </summary>
-    private bool isContainsValue(string st1, string key)
+    private bool isContainsValue(string list, string key)
     {
-        string[] allValues = st1.Split(',');
+        string[] allValues = list.Split(',');
         foreach (string c in allValues)
         {
             if (c == key)
@@ -199,24 +199,24 @@ public class SQLManager : MonoBehaviour
     /// Arguments are (name, scene, level), the reverse of the getters. The name is removed from the
     /// other list first, so it sits in at most one of the two lists.
     /// </summary>
-    public void addCanOpenName(string DontCanOpen, int sceneIndex, int levelIndex)
+    public void addCanOpenName(string name, int sceneIndex, int levelIndex)
     {
-        deleDontCanOpenName(DontCanOpen, sceneIndex, levelIndex);
+        deleDontCanOpenName(name, sceneIndex, levelIndex);
         string arrData = GetAllCanOpenName(levelIndex, sceneIndex);
 
         // "-1" means no list is stored yet, and "" that its last name was removed, so the name
         // becomes the whole list. An entry already present is not added twice.
         if (arrData != "-1" && arrData != "")
         {
-            if (!isContainsValue(arrData, DontCanOpen))
+            if (!isContainsValue(arrData, name))
             {
-                arrData = arrData + "," + DontCanOpen;
+                arrData = arrData + "," + name;
             }
         }
 
         else
         {
-            arrData = DontCanOpen;
+            arrData = name;
         }
 
         SetAllCanOpenName(levelIndex, sceneIndex, arrData);
@@ -243,15 +243,15 @@ public class SQLManager : MonoBehaviour
         return st;
 
     }
-    public void deleCanOpenName(string index, int sceneIndex, int levelIndex)
+    public void deleCanOpenName(string name, int sceneIndex, int levelIndex)
     {
         string arrData = GetAllCanOpenName(levelIndex, sceneIndex);
         if (arrData != "-1")
         {
-            if (isContainsValue(arrData, index))
+            if (isContainsValue(arrData, name))
             {
                 string[] allValues = arrData.Split(',');
-                arrData = deleKeyAndRegroup(allValues, index);
+                arrData = deleKeyAndRegroup(allValues, name);
                 SetAllCanOpenName(levelIndex, sceneIndex, arrData);
             }
         }
@@ -264,15 +264,15 @@ public class SQLManager : MonoBehaviour
     {
         SQLiter.SQLiteTT.Instance.AddData("L" + level + scene + "AllDontCanOpenName" + "0", level, scene, "L" + level + scene + "AllDontCanOpenName" + "0|"+ str);
     }
-    public void deleDontCanOpenName(string index, int sceneIndex, int levelIndex)
+    public void deleDontCanOpenName(string name, int sceneIndex, int levelIndex)
     {
         string arrData = GetAllDontCanOpenName(levelIndex, sceneIndex);
         if (arrData != "-1")
         {
-            if (isContainsValue(arrData, index))
+            if (isContainsValue(arrData, name))
             {
                 string[] allValues = arrData.Split(',');
-                arrData = deleKeyAndRegroup(allValues, index);
+                arrData = deleKeyAndRegroup(allValues, name);
                 SetAllDontCanOpenName(levelIndex, sceneIndex, arrData);
             }
         }

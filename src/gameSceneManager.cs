@@ -1,9 +1,7 @@
-using System;
 using System.Collections;
 using System.Collections.Generic;
 using Ads;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 
 /// <summary>
 /// Scene-level controller: opens scene panels, keeps the item list, tracks selection and decides
@@ -284,10 +282,10 @@ public class gameSceneManager : MonoBehaviour
 	/// use物体
 	/// </summary>
 	/// <param name="name"></param>
-	/// <param name="voide"></param>
-	public void useItem(string name,bool voide = true)
+	/// <param name="playSound"></param>
+	public void useItem(string name,bool playSound = true)
 	{
-		if (voide)
+		if (playSound)
 		{
 			audioManager.GetInstance().PlaySoundEffect("music/useItem");
 		}

@@ -82,8 +82,7 @@ public class helpPanel : MonoBehaviour
 		//显示 对应当前的TIPS  如果不显示  购买对应tips
 		if (!showPage(cur_page)) {
 			GameManager.GetInstance().SetbuyPageCount();
-			int index = cur_page-1;
-			initPage (cur_level, index);
+			initPage (cur_level, cur_page-1);
 		}
 		GameManager.GetInstance().AddEvent_tip(upDataGoldShow);
 		upDataGoldShow();

@@ -1,6 +1,4 @@
 using System.Collections;
-using System.Collections.Generic;
-using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -162,10 +160,10 @@ public class homePanel : MonoBehaviour
         else
         {
             MonoBehaviour.print(www.text);
-            cofigInfo mTest = cofigInfo.CreateFromJSON(www.text);
-            MonoBehaviour.print(mTest.state);
-            MonoBehaviour.print(mTest.comment);
-            if (mTest.state == 1 && mTest.comment == 1)
+            cofigInfo config = cofigInfo.CreateFromJSON(www.text);
+            MonoBehaviour.print(config.state);
+            MonoBehaviour.print(config.comment);
+            if (config.state == 1 && config.comment == 1)
             {
                 isOpen = true;
             }

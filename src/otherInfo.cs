@@ -73,18 +73,18 @@ public class otherInfo : MonoBehaviour
                 if(rowPos==1)continue;
                 if(childNode.ChildNodes[0]==null)continue;
                 if(childNode.ChildNodes[0].ChildNodes[0]==null)continue;
-                Dictionary <string,string> text = new Dictionary<string, string>();
+                Dictionary <string,string> tipByCountry = new Dictionary<string, string>();
                 string Conturytitle = childNode.ChildNodes[0].ChildNodes[0].InnerText;
                 // An empty cell, or one left out at the end of the row, reads as "".
                 string gameID = childNode.ChildNodes[1]?.ChildNodes[0]?.InnerText ?? "";
                 string tip = childNode.ChildNodes[2]?.ChildNodes[0]?.InnerText ?? "";
-                text.Add(Conturytitle, tip);
+                tipByCountry.Add(Conturytitle, tip);
 
                 if(Conturytitle==""){
                     return;
                 }
                 if(!langhuageDire.ContainsKey(gameID)){
-                    langhuageDire.Add(gameID, text);
+                    langhuageDire.Add(gameID, tipByCountry);
                 }else{
                     if(!langhuageDire[gameID].ContainsKey(Conturytitle)){
                         langhuageDire[gameID].Add(Conturytitle, tip);

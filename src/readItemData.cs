@@ -23,7 +23,7 @@ public class readItemData : MonoBehaviour
         {
             return "";
         }
-        int dominoPosition = 0;
+        int languageColumn = 0;
 
         SystemLanguage systemLanguage = Application.systemLanguage;
         switch (systemLanguage)
@@ -31,21 +31,21 @@ public class readItemData : MonoBehaviour
             case SystemLanguage.ChineseSimplified:
             case SystemLanguage.ChineseTraditional:
             case SystemLanguage.Chinese:
-                dominoPosition = 0;
+                languageColumn = 0;
                 break;
             default:
                 if (systemLanguage == SystemLanguage.Japanese)
                 {
-                    dominoPosition = 2;
+                    languageColumn = 2;
                 }
                 else
                 {
-                    dominoPosition = 1;
+                    languageColumn = 1;
                 }
 
                 break;
         }
-        return langhuageDire[itemID][dominoPosition];
+        return langhuageDire[itemID][languageColumn];
     }
     private void newRead()
     {
